@@ -1,0 +1,28 @@
+using BaxiWcfService.Models;
+using System;
+using System.Collections.Concurrent;
+using System.ServiceModel;
+using System.Xml.Schema;
+using System.Xml.Serialization;
+using BaxiWcfService.Interfaces;
+
+namespace BaxiWcfService
+{
+	/// <summary>
+	/// Raising an event does nothing when no one has subscribed. Subscribers run synchronously on
+	/// the caller's thread, in the order they subscribed.
+	/// </summary>
+	public class BaxiHttpsMessageHandler : IBaxiHttpsMessageHandler
+	{
+		public event EventHandler<RequestEventArgs> OnSendToBaxi;
+		public event EventHandler<SendEventArgs> OnSendToEcr;
+		public void SendToBaxi(RequestEventArgs args)
+		{
+			if (OnSendToBaxi != null) { OnSendToBaxi(this, args); }
+		}
+		public void SendToEcr(SendEventArgs args)
+		{
+			if (OnSendToEcr != null) { OnSendToEcr(this, args); }
+		}
+	}
+}

@@ -1,0 +1,129 @@
+using ValnoLio;
+using System;
+using System.IO;
+using System.Net.Sockets;
+using System.Text;
+
+namespace SocketAsyncServer
+{
+    public class ConnectedClient
+    {
+        public Socket Socket { get; set; }
+
+        public byte[] buffer;
+
+        public string RemoteEndPointStr { get; set; }
+
+        public ConnectedClient(Socket socket)
+        {
+            Socket = socket;
+            RemoteEndPointStr = Socket.RemoteEndPoint.ToString();
+            buffer = new byte[ValnoLio.PropertyHandlers.Setting.MaxBufferSize];
+            StartReceiving();
+        }
+
+        public void StartReceiving()
+        {
+            Socket.BeginReceive(buffer, 0, buffer.Length, SocketFlags.None, new AsyncCallback(ReceiveCallBack), null);
+        }
+
+        public void ReceiveCallBack(IAsyncResult ar)
+        {
+            try
+            {
+                int size = Socket.EndReceive(ar);
+                if (size > 1)
+                {
+                    ProcessReceived(buffer, size);
+                    StartReceiving();
+                }
+                else
+                {
+                    Disconnect();
+                }
+            }
+            catch
+            {
+                if (Socket.Connected)
+                {
+                    StartReceiving();
+                }
+                else
+                {
+                    Disconnect();
+                }
+            }
+        }
+
+        private void Disconnect()
+        {
+            Socket.Disconnect(true);
+            ConnectedClient client;
+            AsyncSocketListener.Instance.ConnectedClients.TryRemove(RemoteEndPointStr, out client);
+            Console.WriteLine("ECR socket removed from client: " + RemoteEndPointStr);
+            Log.Logger.Msg("ECR socket removed from client: " + RemoteEndPointStr);
+        }
+
+        private void ProcessReceived(byte[] received, int receivedLength)
+        {
+            var dataHolder = new DataHolder();
+            dataHolder.connectedClient = this;
+
+            //first 3 bytes 241 , Lite TCP prefix
+            var msgLength = 0;
+            var prefixLenght = 0;
+            var offset = 0; // starting byte
+
+            if (received[offset] == 241 && received[offset + 1] == 241 && received[offset + 2] == 241)
+            {
+                msgLength = PrefixHandler.HandleLiteTCPPrefix(RemoteEndPointStr, received, ref prefixLenght);
+                dataHolder.clientMessageType = (int)DataHolder.ClientMessageTypes.LiteTcp;
+            }
+            else
+            {
+                msgLength = PrefixHandler.HandlePrefix(RemoteEndPointStr, received, ref prefixLenght);
+            }
+
+            if (msgLength < 0 || msgLength > int.MaxValue - prefixLenght || receivedLength > msgLength + prefixLenght)
+            {
+                Log.Logger.Msg($"Invalid message length {msgLength} received from client: {RemoteEndPointStr}");
+                return;
+            }
+
+            var totalMessageLength = msgLength + prefixLenght;
+            byte[] msg;
+
+            //receive additional message data until total message length, storing only bytes actually received
+            using (var msgStream = new MemoryStream())
+            {
+                msgStream.Write(received, 0, receivedLength);
+                var processedBytes = receivedLength;
+                var chunk = new byte[Math.Max(1, ValnoLio.PropertyHandlers.Setting.MaxBufferSize)];
+
+                while (processedBytes < totalMessageLength)
+                {
+                    int recCount = Socket.Receive(chunk, 0, Math.Min(chunk.Length, totalMessageLength - processedBytes), SocketFlags.None);
+                    if (recCount == 0)
+                    {
+                        throw new SocketException((int)SocketError.ConnectionReset);
+                    }
+                    msgStream.Write(chunk, 0, recCount);
+                    processedBytes += recCount;
+                }
+
+                msg = msgStream.ToArray();
+            }
+
+            //copy message without prefix to output variable
+            var message = new byte[msgLength];
+            Array.Copy(msg, prefixLenght, message, 0, msgLength);
+
+            ValnoLio.Log.Logger.Debug(
+                $"Message received from client: {RemoteEndPointStr}: \n" +
+                $"{ValnoLio.Xml.XmlUtils.PrettyXml(Encoding.ASCII.GetString(message))}");
+
+            dataHolder.dataMessageReceived = message;
+            SocketListenerCore.Instance.OnReceive(this, dataHolder);
+        }
+    }
+}
