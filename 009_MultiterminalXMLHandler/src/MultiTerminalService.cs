@@ -7,7 +7,6 @@ using ValnoLio.PropertyHandlers;
 using System.Reflection;
 using ValnoLio.Log;
 using ValnoLio.Miscellaneous;
-using MultiterminalXMLHandler.Enum;
 
 
 namespace MultiterminalXMLHandler

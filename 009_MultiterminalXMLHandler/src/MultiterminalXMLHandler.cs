@@ -1,7 +1,5 @@
 using ValnoLio.Log;
 using ValnoLio.Miscellaneous;
-using ValnoLio.Socket;
-using MessageConverter;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Net.Sockets;
 using ValnoLio;
+using Log = ValnoLio.Log;
 
 namespace SocketAsyncServer
 {

@@ -1,4 +1,5 @@
 using ValnoLio;
+using Log = ValnoLio.Log;
 using System;
 using System.IO;
 using System.Net.Sockets;

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using ValnoLio;
+using Log = ValnoLio.Log;
 
 namespace SocketAsyncServer
 {

@@ -4,6 +4,7 @@ namespace SocketAsyncServer
     using System.Net;
     using System.Net.Sockets;
     using ValnoLio;
+    using Log = ValnoLio.Log;
 
     public class SocketListenerCore
     {

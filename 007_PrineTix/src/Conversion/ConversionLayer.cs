@@ -42,6 +42,7 @@ namespace PrineTix.Conversion
             baxi.OnJsonReceived += new JsonReceivedHandler(Baxi_OnJsonReceived);
             baxi.OnBarcodeReader += new BarcodeReaderEventHandler(Baxi_OnBarcodeReceived);
             baxi.OnActivateBTCompanion += new ActivateBTCompanionEventHandler(Baxi_OnActivateBTCompanion);
+            baxi.OnBankModeTransactionStatus += new BankModeTransactionStatusEventHandler(Baxi_OnBankModeTransactionStatus);
         }
 
         #region Event handling
