@@ -19,8 +19,7 @@ namespace Tests
         [Fact]
         public void LogMasksCardData()
         {
-            Logger.DirectoryDelimiter = "/";
-            Logger.LogDir = Path.Combine(Path.GetTempPath(), "agentlog_" + Guid.NewGuid().ToString("N"));
+            TestFiles.Init();
             Logger.Msg("<Dfs13LocalMode><PAN>4925000000000004</PAN></Dfs13LocalMode>");
 
             string text = "";

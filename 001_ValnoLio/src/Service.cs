@@ -34,7 +34,7 @@ namespace ValnoLio{
         private IniHandler inihandler;
         private System.ComponentModel.IContainer components;
         private EventLog eventLog1;
-        private bool WindowsEventLoggingEnabled=true;
+        private bool WindowsEventLoggingEnabled=false;
         public ValnoLio(string[] args){
             InitializeComponent();
 
@@ -141,7 +141,7 @@ namespace ValnoLio{
 
                 // The version banner is logged only on Windows.
                 Logger.Msg(string.Format("BAXI.Agent - Version {0} <C> Examplesoft",System.Reflection.Assembly.GetExecutingAssembly().GetName().Version));
-                Logger.BaxiAgentVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
+                Logger.CynoliaAgentVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
             }
        
             baw = new BaxiAgentWorker();

@@ -204,6 +204,7 @@ namespace ValnoLio.Log
                     {
                         try
                         {
+                            Misc.createDir(Path.GetDirectoryName(logfileNameDateTime));
                             File.AppendAllText(logfileNameDateTime, line + "\r\n");
                         }
                         catch (Exception e)

@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Xml;
+using ValnoLio.HandleConnectionRequest;
+
+namespace Tests
+{
+    /// <summary>
+    /// One agent worker for the whole test run, started the way OnStart starts it, on a free port
+    /// set through baxiagentserver.ini; its terminal list is written fresh first. The terminals
+    /// listed here each belong to one test class, so no test sees another's terminal state.
+    /// </summary>
+    public static class Agent
+    {
+        public static readonly string[] Terminals = { "71558801", "71558802", "71558803", "71558804", "71558805" };
+        public static readonly int Port = FreePort();
+        public static readonly BaxiAgentWorker Worker = new BaxiAgentWorker();
+
+        static Agent()
+        {
+            TestFiles.Init();
+            TestFiles.WriteIni("LogPath=" + TestFiles.LogDir, "AgentServerPort=" + Port, "MaxBufferSize=10240", "AgentLogLevel=0");
+            string iniDir = Path.Combine(TestFiles.Dir, "BaxiIniFiles");
+            foreach (string ini in Directory.GetFiles(iniDir, "*_baxi.ini"))
+                File.Delete(ini);
+            foreach (string id in Terminals)
+                File.Copy(Path.Combine(iniDir, "baxiTemplate.ini"), Path.Combine(iniDir, id + "_baxi.ini"));
+            File.WriteAllText(Path.Combine(TestFiles.Dir, "MultiterminalConfig.xml"),
+                "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<MultiBaxi>\r\n" +
+                string.Concat(Terminals.Select(id => "  <Terminal Id=\"" + id + "\" Name=\"Counter " + id + "\" PosId=\"1\" Connection=\"TCP\" />\r\n")) +
+                "</MultiBaxi>\r\n");
+            Worker.Run();
+        }
+
+        public static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+    }
+
+    /// <summary>
+    /// A point-of-sale client of the agent: each document framed with a 4-byte big-endian length.
+    /// </summary>
+    public class AgentClient : IDisposable
+    {
+        private readonly TcpClient tcp = new TcpClient();
+        private readonly BlockingCollection<XmlDocument> received = new BlockingCollection<XmlDocument>();
+
+        public AgentClient()
+        {
+            tcp.Connect(IPAddress.Loopback, Agent.Port);
+            new Thread(Read) { IsBackground = true }.Start();
+        }
+
+        public void Send(XmlDocument xml)
+        {
+            byte[] body = Encoding.UTF8.GetBytes(xml.OuterXml);
+            byte[] prefix = BitConverter.GetBytes(body.Length);
+            Array.Reverse(prefix);
+            tcp.GetStream().Write(prefix.Concat(body).ToArray(), 0, body.Length + 4);
+        }
+
+        /// <summary>
+        /// The next document that has the path, passing over the others; null after five seconds.
+        /// </summary>
+        public XmlDocument Receive(string xpath)
+        {
+            XmlDocument xml;
+            while (received.TryTake(out xml, 5000))
+            {
+                if (xml.SelectSingleNode(xpath) != null)
+                    return xml;
+            }
+            return null;
+        }
+
+        private void Read()
+        {
+            try
+            {
+                NetworkStream stream = tcp.GetStream();
+                byte[] prefix = new byte[4];
+                while (ReadFully(stream, prefix))
+                {
+                    Array.Reverse(prefix);
+                    byte[] body = new byte[BitConverter.ToInt32(prefix, 0)];
+                    if (!ReadFully(stream, body))
+                        break;
+                    XmlDocument xml = new XmlDocument();
+                    xml.LoadXml(Encoding.UTF8.GetString(body));
+                    received.Add(xml);
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        private static bool ReadFully(NetworkStream stream, byte[] buffer)
+        {
+            int read = 0;
+            while (read < buffer.Length)
+            {
+                int n = stream.Read(buffer, read, buffer.Length - read);
+                if (n == 0)
+                    return false;
+                read += n;
+            }
+            return true;
+        }
+
+        public void Dispose()
+        {
+            tcp.Close();
+        }
+    }
+}
