@@ -38,10 +38,10 @@ namespace MultiterminalXMLHandler
             Name = string.Empty;
             PosId = string.Empty;
             ConnectionType = string.Empty;
-            // Flags are strings, so they serialize as "false" attributes rather than being
-            // omitted.
-            IsTerminalInBankMode = "false";
-            IsTerminalConnected = "false";
+            // Flags are strings, so they serialize as "False" attributes rather than being
+            // omitted; "False" and "True" are the texts the window's filters compare with.
+            IsTerminalInBankMode = bool.FalseString;
+            IsTerminalConnected = bool.FalseString;
         }
     }
 
@@ -72,7 +72,7 @@ namespace MultiterminalXMLHandler
             using (TextWriter writer = new StreamWriter(_pathtoXmlFile))
             {
                 // Only Id, Name, PosId and Connection are copied, so the bank-mode and connection
-                // flags always return to their "false" defaults in the file.
+                // flags always return to their "False" defaults in the file.
                 serializer.Serialize(
                     writer,
                     terminals.Select(t =>
