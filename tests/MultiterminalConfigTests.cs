@@ -59,7 +59,7 @@ namespace Tests
         [Fact]
         public void ListOfTerminalsIsReceived()
         {
-            Assert.Contains(fixture.FirstList, t => t.Id == "71558801" && t.ConnectionType == "TCP" && t.IsTerminalConnected == bool.FalseString);
+            Assert.Contains(fixture.FirstList, t => t.Id == "71558804" && t.ConnectionType == "TCP" && t.IsTerminalConnected == bool.FalseString);
         }
 
         [Fact]
