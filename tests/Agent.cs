@@ -56,9 +56,13 @@ namespace Tests
         private readonly TcpClient tcp = new TcpClient();
         private readonly BlockingCollection<XmlDocument> received = new BlockingCollection<XmlDocument>();
 
-        public AgentClient()
+        public AgentClient() : this(Agent.Port)
         {
-            tcp.Connect(IPAddress.Loopback, Agent.Port);
+        }
+
+        public AgentClient(int port)
+        {
+            tcp.Connect(IPAddress.Loopback, port);
             new Thread(Read) { IsBackground = true }.Start();
         }
 

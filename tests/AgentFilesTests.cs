@@ -23,7 +23,8 @@ namespace Tests
             Logger.Msg("<Dfs13LocalMode><PAN>4925000000000004</PAN></Dfs13LocalMode>");
 
             string text = "";
-            for (int i = 0; i < 50 && !text.Contains("DATAREMOVED"); i++)
+            // The log is written by a task of its own, a little later.
+            for (int i = 0; i < 100 && !text.Contains("<PAN>DATAREMOVED"); i++)
             {
                 Thread.Sleep(100);
                 string file = Directory.Exists(Logger.LogDir) ? Directory.GetFiles(Logger.LogDir, "*.log").FirstOrDefault() : null;

@@ -56,6 +56,8 @@ namespace ValnoLio
                 {
                     Console.ReadLine();
                 }
+                // The log is written on a task of its own: flush it, or the reason is lost.
+                Logger.Instance.Dispose();
                 Environment.Exit(1);
             }
 

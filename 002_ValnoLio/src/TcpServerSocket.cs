@@ -138,8 +138,8 @@ namespace ValnoLio
                     newTerminal.StartSendingToPos += StartSending;
                     
                     // With TLS, the terminal is added to TerminalList only after
-                    // SslHandshakeDoneEvent fires. A plain connection is listed right after
-                    // receiving starts.
+                    // SslHandshakeDoneEvent fires. A plain connection is listed at once; either
+                    // way receiving starts after the listing.
                     if (EnableTls)
                     {
                         newTerminal.SslHandshakeDoneEvent += TerminalConnected;
@@ -147,8 +147,8 @@ namespace ValnoLio
                     }
                     else
                     {
-                        newTerminal.StartReceiving();
                         TerminalConnected(newTerminal);
+                        newTerminal.StartReceiving();
                     }
                 }
                 // The idle timer is created on a task at the first accept.

@@ -72,13 +72,10 @@ namespace MultiterminalXMLHandler
             //Create receive buffer
             _buffer = new byte[BUFFER_SIZE];
 
-            //Start listen for response from pos
+            // Receiving starts once the listener has listed the terminal (TcpServerSocket), so
+            // its first message finds it listed; until then connecting counts as its last activity.
             EnableTls = tlsEnabled;
-
-            if (!EnableTls)
-            {
-                StartReceiving();
-            }
+            LastReceiveTimeStamp = DateTimeOffset.Now;
         }
 
         public Message ResponseFromTerminal
@@ -272,11 +269,9 @@ namespace MultiterminalXMLHandler
             {
                 Console.WriteLine(ex.Message);
                 Console.WriteLine(ex.StackTrace);
-                if (this.Socket.Connected)
-                {
-                    StartReceiving();
-                }
-                else
+                // ReceiveCallBack starts the next receive once this returns; starting one here
+                // as well would leave two reads pending, which an SslStream refuses.
+                if (!this.Socket.Connected)
                 {
                     Disconnect();
                 }
@@ -381,19 +376,28 @@ namespace MultiterminalXMLHandler
             try
             {
                 SslStream.EndAuthenticateAsServer(ar);
-                DisplaySecurityLevel(SslStream);
-                DisplaySecurityServices(SslStream);
-                DisplayCertificateInformation(SslStream);
-                DisplayStreamProperties(SslStream);
+                try
+                {
+                    DisplaySecurityLevel(SslStream);
+                    DisplaySecurityServices(SslStream);
+                    DisplayCertificateInformation(SslStream);
+                    DisplayStreamProperties(SslStream);
+                }
+                catch (ArgumentOutOfRangeException e)
+                {
+                    // Under Mono SslStream.HashAlgorithm has no value to give and throws; the
+                    // details are only shown, so the session goes on without them.
+                    Console.WriteLine("SslStream details not available: " + e.Message);
+                }
 
                 IsSslStreamHandshakeDone = true;
-
-                StartReceiving();
 
                 if (SslHandshakeDoneEvent != null)
                 {
                     SslHandshakeDoneEvent(this);
                 }
+
+                StartReceiving();
             }
             catch (Exception e)
             {

@@ -121,7 +121,7 @@ namespace ValnoLio.HandleBaxiMessages
             }
             foreach (ConnectedClient client in clients)
             {
-                if (AsyncSocketListener.Instance.ConnectedClients.Values.Contains(client))
+                if (client.Socket.Connected)
                     Send(client, xml);
             }
         }

@@ -117,11 +117,12 @@ namespace ValnoLio.Log
 
         private readonly System.Collections.Concurrent.BlockingCollection<LogMessage> bc = new System.Collections.Concurrent.BlockingCollection<LogMessage>();
         /// <summary>
-        /// The single consumer task starts as soon as a Logger is constructed.
+        /// The single consumer task starts as soon as a Logger is constructed, and consumes that
+        /// Logger's own queue: it may start before Instance is assigned.
         /// </summary>
-        private readonly Task _writeTask = Task.Factory.StartNew(WriteToLog);
+        private readonly Task _writeTask;
 
-        private Logger() { }
+        private Logger() { _writeTask = Task.Factory.StartNew(WriteToLog); }
 
         /// <summary>
         /// Created on first use. On Windows the first message queued is the system report.
@@ -173,11 +174,11 @@ namespace ValnoLio.Log
         }
 
         // Consumes log gatherings
-        private static void WriteToLog()
+        private void WriteToLog()
         {
             // Blocks while the queue is empty. The loop ends only after CompleteAdding, once the
             // queue is drained.
-            foreach (LogMessage msg in Instance.bc.GetConsumingEnumerable())
+            foreach (LogMessage msg in bc.GetConsumingEnumerable())
             {
                 // The file name is recomputed for each message, so writing moves to a new file
                 // when the date changes.
