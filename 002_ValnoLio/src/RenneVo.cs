@@ -62,10 +62,10 @@ namespace ValnoLio
             }
 
             // Start never returns once listening has begun. Accepts and receives run on async
-            // callbacks while the calling thread stays here.
+            // callbacks while the calling thread stays here, asleep rather than spinning a core.
             while (true)
             {
-                
+                System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
             }
         }
 

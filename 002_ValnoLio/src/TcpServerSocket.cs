@@ -111,7 +111,9 @@ namespace ValnoLio
 
         public void TerminalConnected(AutoConnectedTerminal newTerminal)
         {
-            TerminalList.Add(newTerminal);
+            // Terminals come and go on other threads: the list is read and changed under its lock.
+            lock (TerminalList)
+                TerminalList.Add(newTerminal);
             if (TerminalHandleEvent != null)
             {
                 TerminalHandleEvent(newTerminal, true);
@@ -125,8 +127,9 @@ namespace ValnoLio
                 TcpClient acceptedClient = this._tcpListener.EndAcceptTcpClient(ar);
                 // Terminals are keyed by remote IP address. A connection from an address already
                 // in TerminalList gets no new AutoConnectedTerminal.
-                AutoConnectedTerminal existingTerminal =
-                        TerminalList.FirstOrDefault(x =>
+                AutoConnectedTerminal existingTerminal;
+                lock (TerminalList)
+                    existingTerminal = TerminalList.FirstOrDefault(x =>
                                     x.IpAddressStr == ((IPEndPoint)acceptedClient.Client.RemoteEndPoint).Address.ToString());
 
                 if (existingTerminal == null)
@@ -185,7 +188,9 @@ namespace ValnoLio
                 // is dropped between 5 and 10 s later. Example: last receive at t=0 s, the tick at
                 // t=4 s keeps it and the tick at t=9 s drops it. ToList snapshots the matches
                 // before any Disconnect runs.
-                var terminalsToRemove = TerminalList.Where(x => x.LastReceiveTimeStamp.AddSeconds(5) < DateTime.Now).ToList();
+                List<AutoConnectedTerminal> terminalsToRemove;
+                lock (TerminalList)
+                    terminalsToRemove = TerminalList.Where(x => x.LastReceiveTimeStamp.AddSeconds(5) < DateTime.Now).ToList();
                 if (terminalsToRemove.Any())
                 {
                     foreach (var terminalToRemove in terminalsToRemove)

@@ -12,14 +12,17 @@ using System.IO;
 namespace BaxiWcfService
 {
 	[ServiceContract]
+	// Each request waits for its own reply in the fields below, so each gets its own instance.
+	[ServiceBehavior(InstanceContextMode = InstanceContextMode.PerCall)]
 	public class BaxiHttpsService : Interfaces.IBaxiHttpsService
 	{
 		private TransactionContext TransContext = new TransactionContext();
 		private TransactionResponse Response;
 		private DateTime TransactionStart;
 
-		// Method indicates the HTTP method and RequestFormat the format of the request.
-		[WebInvoke(Method = "POST", RequestFormat = WebMessageFormat.Xml)]
+		// POST with an XML request body is what webHttp gives an operation by default. Mono's WCF
+		// takes a WebInvoke attribute of a class contract twice and refuses the contract, so the
+		// default stands here instead of WebInvoke(Method = "POST", RequestFormat = Xml).
 		[OperationContract]
 		public TransactionResponse Post(TransactionRequest data)
 		{

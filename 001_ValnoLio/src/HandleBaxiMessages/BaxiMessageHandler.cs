@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Xml;
+using BaxiWcfService;
+using BaxiWcfService.Models;
 using MultiterminalXMLHandler;
 using PrineTix;
 using SocketAsyncServer;
@@ -152,6 +154,67 @@ namespace ValnoLio.HandleBaxiMessages
             parent.RemoveAll();
             parent.AppendChild(list.ImportNode(XmlUtils.XmlFromString(MultiTerminalService.CreateMultiTerminalConfigListResponse()).DocumentElement, true));
             return list;
+        }
+
+        /// <summary>
+        /// A transaction from the HTTPS service (OPI): a TransferAmount to the terminal named by
+        /// WSNo, whose local-mode result goes back as a TransactionResponse. A terminal that gives
+        /// no result leaves the service to answer when its wait runs out.
+        /// </summary>
+        public void OnSendToBaxi(object sender, RequestEventArgs e)
+        {
+            TransactionRequest data = e.Data;
+            MessageConverter converter = Converter(data.WSNo);
+            if (converter == null)
+            {
+                Logger.Warn("OPI request for terminal " + data.WSNo + ", which is not configured");
+                return;
+            }
+            XmlDocument request = WithHeader(XmlTemplate.TransferAmount, "OPI", data.WSNo);
+            foreach (string field in new[] { "Amount2", "Amount3", "Type2", "Type3" })
+                XmlUtils.SetNodeValue(request, XmlTemplate.XlsTransferAmount + "/" + field, "0");
+            XmlUtils.SetNodeValue(request, XmlTemplate.XlsTransferAmount + "/TransactionType", data.TransType);
+            XmlUtils.SetNodeValue(request, XmlTemplate.XlsTransferAmount + "/Amount1", data.TransAmount ?? "0");
+
+            XmlDocument localMode = null;
+            StringBuilder printData = new StringBuilder();
+            OutputEventHandler capture = (s, xml, broadcast) =>
+            {
+                if (XPathUtil.XmlXpathMatch(xml, XmlTemplate.XlsLocalmode))
+                    localMode = xml;
+                printData.Append(XmlUtils.GetNodeValue(xml, XmlTemplate.XlsPrintText + "/Text"));
+            };
+            lock (converter)
+            {
+                converter.OnOutput += capture;
+                try
+                {
+                    converter.Input(request);
+                }
+                catch (Exception ex)
+                {
+                    Logger.Warn("OPI request for terminal " + data.WSNo + " failed: " + ex.Message);
+                }
+                converter.OnOutput -= capture;
+            }
+            if (localMode == null)
+                return;
+
+            string result = XmlTemplate.XlsLocalmode + "/";
+            bool accepted = XmlUtils.GetNodeValue(localMode, result + "Result") == "0";
+            XmlDocument response = XmlUtils.XmlFromString(XmlTemplate.OPIResponse);
+            XmlUtils.SetNodeValue(response, XmlTemplate.XlsOPISequenceNo, data.SequenceNo);
+            XmlUtils.SetNodeValue(response, XmlTemplate.XlsOPITransType, data.TransType);
+            XmlUtils.SetNodeValue(response, XmlTemplate.XlsOPIRespCode, accepted ? "00" : "06");
+            XmlUtils.SetNodeValue(response, XmlTemplate.XlsOPIRespText, accepted ? "APPROVED" : XmlUtils.GetNodeValue(localMode, result + "RejectionReason"));
+            XmlUtils.SetNodeValue(response, XmlTemplate.XlsOPIRRN, XmlUtils.GetNodeValue(localMode, result + "SequenceNumber"));
+            XmlUtils.SetNodeValue(response, XmlTemplate.XlsOPIIssuerId, XmlUtils.GetNodeValue(localMode, result + "IssuerID"));
+            XmlUtils.SetNodeValue(response, XmlTemplate.XlsOPIPAN, XmlUtils.GetNodeValue(localMode, result + "TruncatedPAN"));
+            XmlUtils.SetNodeValue(response, XmlTemplate.XlsOPIAuthCode, XmlUtils.GetNodeValue(localMode, result + "StanAuth"));
+            XmlUtils.SetNodeValue(response, XmlTemplate.XlsMerchantId, XmlUtils.GetNodeValue(localMode, result + "SiteID"));
+            XmlUtils.SetNodeValue(response, XmlTemplate.XlsTerminalID, XmlUtils.GetNodeValue(localMode, result + "TerminalID"));
+            XmlUtils.SetNodeValue(response, XmlTemplate.XlsOPIPrintData, printData.ToString());
+            BaxiHttpsServiceContext.Instance.MessageHandler.SendToEcr(new SendEventArgs { WSNo = data.WSNo, Xml = response.OuterXml });
         }
 
         public void HandleAutoConnectedTerminal(object term, bool toAdd)

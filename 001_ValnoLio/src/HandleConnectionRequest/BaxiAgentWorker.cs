@@ -1,4 +1,6 @@
 using System.Net;
+using BaxiWcfService;
+using BaxiWcfService.Models;
 using MultiterminalXMLHandler;
 using SocketAsyncServer;
 using ValnoLio.HandleBaxiMessages;
@@ -37,12 +39,20 @@ namespace ValnoLio.HandleConnectionRequest
             SocketListenerCore.Instance.OnReceivedMessage += Core.OnReceivedMessage;
             SocketListenerCore.Instance.Start();
             Logger.Msg("Agent server listening on port " + Setting.AgentServerPort);
+
+            // The HTTPS transaction service's endpoint is in the agent's App.config.
+            if (Setting.OPIInterface == 1)
+            {
+                BaxiHttpsServiceContext.Instance.MessageHandler.OnSendToBaxi += Core.OnSendToBaxi;
+                BaxiHttpsServiceContext.Instance.Start(new BaxiHttpsServiceConfiguration { RequestTimeout = Setting.OPIInterfaceRequestTimeout });
+            }
         }
 
         public void StopListening()
         {
             SocketListenerCore.Instance.OnReceivedMessage -= Core.OnReceivedMessage;
             SocketListenerCore.Instance.StopListen();
+            BaxiHttpsServiceContext.Instance.Stop();
             if (Setting.DelegateCommunication == 1)
             {
                 RenneVo.Instance.StopListening();
