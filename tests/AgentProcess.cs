@@ -21,8 +21,7 @@ namespace Tests
             Directory.CreateDirectory(Path.Combine(Dir, "BaxiIniFiles"));
             foreach (string file in Directory.GetFiles(TestFiles.Dir))
                 File.Copy(file, Path.Combine(Dir, Path.GetFileName(file)));
-            foreach (string file in Directory.GetFiles(Path.Combine(TestFiles.Dir, "BaxiIniFiles"), "*.ini"))
-                File.Copy(file, Path.Combine(Dir, "BaxiIniFiles", Path.GetFileName(file)));
+            File.Copy(Path.Combine(TestFiles.Dir, "BaxiIniFiles", "baxiTemplate.ini"), Path.Combine(Dir, "BaxiIniFiles", "baxiTemplate.ini"));
             File.WriteAllLines(Path.Combine(Dir, "baxiagentserver.ini"), new[] { "LogPath=" + Path.Combine(Dir, "logfiles"), "AgentServerPort=" + Port });
             File.AppendAllLines(Path.Combine(Dir, "baxiagentserver.ini"), settings);
         }
