@@ -92,35 +92,19 @@ namespace Tests
         {
             try
             {
-                NetworkStream stream = tcp.GetStream();
-                byte[] prefix = new byte[4];
-                while (ReadFully(stream, prefix))
+                BinaryReader reader = new BinaryReader(tcp.GetStream());
+                byte[] prefix;
+                while ((prefix = reader.ReadBytes(4)).Length == 4)
                 {
                     Array.Reverse(prefix);
-                    byte[] body = new byte[BitConverter.ToInt32(prefix, 0)];
-                    if (!ReadFully(stream, body))
-                        break;
                     XmlDocument xml = new XmlDocument();
-                    xml.LoadXml(Encoding.UTF8.GetString(body));
+                    xml.LoadXml(Encoding.UTF8.GetString(reader.ReadBytes(BitConverter.ToInt32(prefix, 0))));
                     received.Add(xml);
                 }
             }
             catch (Exception)
             {
             }
-        }
-
-        private static bool ReadFully(NetworkStream stream, byte[] buffer)
-        {
-            int read = 0;
-            while (read < buffer.Length)
-            {
-                int n = stream.Read(buffer, read, buffer.Length - read);
-                if (n == 0)
-                    return false;
-                read += n;
-            }
-            return true;
         }
 
         public void Dispose()
