@@ -38,6 +38,16 @@ namespace Tests
         }
 
         /// <summary>
+        /// Presses Enter, as a person stops the agent; its exit code.
+        /// </summary>
+        public int Stop()
+        {
+            process.StandardInput.WriteLine();
+            Assert.True(process.WaitForExit(20000), "the agent did not stop on Enter");
+            return process.ExitCode;
+        }
+
+        /// <summary>
         /// A connection to a port of the agent, once the agent listens on it.
         /// </summary>
         public static TcpClient Connect(int port)

@@ -26,7 +26,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TransactionIsAnsweredByTheTerminalAndABadRequestAtOnce()
+        public void TransactionIsAnsweredByTheTerminalAndABadRequestAtOnceThenTheAgentStopsOnEnter()
         {
             int httpPort = Agent.FreePort();
             using (AgentProcess agent = new AgentProcess("OPIInterface=1", "OPIInterfaceRequestTimeout=1"))
@@ -56,6 +56,8 @@ namespace Tests
                 XmlDocument bad = Post(httpPort, "<TransactionRequest><SequenceNo>43</SequenceNo><TransType>48</TransType><TransAmount>100</TransAmount></TransactionRequest>");
                 Assert.Equal("06", bad.SelectSingleNode("TransactionResponse/RespCode").InnerText);
                 Assert.Equal("BAD REQUEST", bad.SelectSingleNode("TransactionResponse/RespText").InnerText);
+
+                Assert.Equal(0, agent.Stop());
             }
         }
     }
