@@ -26,6 +26,10 @@ namespace ValnoLio.HandleBaxiMessages
         /// The clients that sent requests for each terminal id.
         /// </summary>
         private readonly Dictionary<string, HashSet<ConnectedClient>> terminalClients = new Dictionary<string, HashSet<ConnectedClient>>();
+        /// <summary>
+        /// The converters whose output is subscribed. Its lock also guards MultiTerminalService's
+        /// lists, which configuration requests and connecting terminals change on their own threads.
+        /// </summary>
         private readonly HashSet<MessageConverter> subscribed = new HashSet<MessageConverter>();
 
         public void OnReceivedMessage(object sender, DataHolder dataHolder, bool abort)
@@ -130,7 +134,6 @@ namespace ValnoLio.HandleBaxiMessages
 
         private XmlDocument HandleMultiterminalConfigRequest(XmlDocument request)
         {
-            string path = XmlTemplate.XlsMultiterminalConfigRequest + "/";
             if (XPathUtil.XmlXpathMatch(request, XmlTemplate.XlsMultiterminalConfigTestConnectionTerminalRequest))
             {
                 string id = XmlUtils.GetNodeValue(request, XmlTemplate.XlsMultiterminalConfigTestConnectionTerminalRequest + "/@Id");
@@ -243,11 +246,15 @@ namespace ValnoLio.HandleBaxiMessages
             Logger.Msg("Terminal " + terminal.TerminalId + " registered from " + terminal.IpAddressStr);
         }
 
+        /// <summary>
+        /// A request or response template with its header filled.
+        /// </summary>
         private static XmlDocument WithHeader(string template, string ecrId, string terminalId)
         {
             XmlDocument xml = XmlUtils.XmlFromString(template);
-            XmlUtils.SetNodeAttribute(xml, XmlTemplate.XlsResponseHeader, "ECRID", ecrId);
-            XmlUtils.SetNodeAttribute(xml, XmlTemplate.XlsResponseHeader, "TerminalID", terminalId);
+            string header = xml.DocumentElement.Name + "/" + XmlConstData.MessageHeader;
+            XmlUtils.SetNodeAttribute(xml, header, "ECRID", ecrId);
+            XmlUtils.SetNodeAttribute(xml, header, "TerminalID", terminalId);
             return xml;
         }
 
