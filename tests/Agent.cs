@@ -66,12 +66,19 @@ namespace Tests
             new Thread(Read) { IsBackground = true }.Start();
         }
 
-        public void Send(XmlDocument xml)
+        /// <summary>
+        /// The documents, each framed, in one write.
+        /// </summary>
+        public void Send(params XmlDocument[] xmls)
         {
-            byte[] body = Encoding.UTF8.GetBytes(xml.OuterXml);
-            byte[] prefix = BitConverter.GetBytes(body.Length);
-            Array.Reverse(prefix);
-            tcp.GetStream().Write(prefix.Concat(body).ToArray(), 0, body.Length + 4);
+            byte[] frames = xmls.SelectMany(xml =>
+            {
+                byte[] body = Encoding.UTF8.GetBytes(xml.OuterXml);
+                byte[] prefix = BitConverter.GetBytes(body.Length);
+                Array.Reverse(prefix);
+                return prefix.Concat(body);
+            }).ToArray();
+            tcp.GetStream().Write(frames, 0, frames.Length);
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using System.Net.Sockets;
 using System.Xml;
 using ValnoLio.Xml;
 using Xunit;
@@ -23,6 +24,34 @@ namespace Tests
                 XmlDocument localMode = client.Receive(XmlTemplate.XlsLocalmode);
                 Assert.Equal("255", XmlUtils.GetNodeValue(localMode, XmlTemplate.XlsLocalmode + "/TotalAmount"));
                 Assert.Equal(Terminal, XmlUtils.GetNodeValue(localMode, XmlTemplate.XlsResponseHeader + "/@TerminalID"));
+            }
+        }
+
+        [Fact]
+        public void RequestsInOneWriteAreEachAnswered()
+        {
+            using (AgentClient client = new AgentClient())
+            {
+                client.Send(Requests.Make(XmlTemplate.KeepAliveRequest, "71558805", "ECR1"), Requests.TransferAmount("71558805", "ECR1", 48, 100));
+                Assert.NotNull(client.Receive(XmlTemplate.XlsxKeepAlive));
+                Assert.NotNull(client.Receive(XmlTemplate.XlsMethodRejected));
+            }
+        }
+
+        [Fact]
+        public void ClientsThatResetAtOnceLeaveTheAgentAccepting()
+        {
+            int port = Agent.Port;
+            for (int i = 0; i < 5; i++)
+            {
+                TcpClient reset = new TcpClient("127.0.0.1", port);
+                reset.LingerState = new LingerOption(true, 0);
+                reset.Close();
+            }
+            using (AgentClient client = new AgentClient())
+            {
+                client.Send(Requests.Make(XmlTemplate.KeepAliveRequest, "71558805", "ECR1"));
+                Assert.NotNull(client.Receive(XmlTemplate.XlsxKeepAlive));
             }
         }
 

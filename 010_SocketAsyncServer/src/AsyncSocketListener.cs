@@ -42,6 +42,7 @@ namespace SocketAsyncServer
                 Log.Logger.Msg($"Error on StartListening method: {e.Message}\n");
                 if (ValnoLio.PropertyHandlers.Setting.watchProgramFlow == 1)
                     Console.WriteLine(e.ToString());
+                _listener.Close();
             }
         }
 
@@ -64,6 +65,14 @@ namespace SocketAsyncServer
                 Log.Logger.Msg($"Error on AcceptCallback method: {e.Message}\n");
                 if (ValnoLio.PropertyHandlers.Setting.watchProgramFlow == 1)
                     Console.WriteLine(e.ToString());
+                // One failed accept does not end accepting; a closed listener does.
+                try
+                {
+                    _listener.BeginAccept(AcceptCallback, _listener);
+                }
+                catch (ObjectDisposedException)
+                {
+                }
             }
         }
 
@@ -95,7 +104,8 @@ namespace SocketAsyncServer
             {
                 if (_listener != null)
                 {
-                    _listener.Disconnect(false);
+                    // A listening socket is not connected: it is closed, not disconnected.
+                    _listener.Close();
                     _listener.Dispose();
                 }
             }

@@ -33,7 +33,7 @@ namespace SocketAsyncServer
             try
             {
                 int size = Socket.EndReceive(ar);
-                if (size > 1)
+                if (size > 0)
                 {
                     ProcessReceived(buffer, size);
                     StartReceiving();
@@ -43,9 +43,12 @@ namespace SocketAsyncServer
                     Disconnect();
                 }
             }
-            catch
+            catch (Exception e)
             {
-                if (Socket.Connected)
+                Log.Logger.Msg($"Error on ReceiveCallBack method: {e.Message} client: {RemoteEndPointStr}");
+                // A socket error leaves the stream in the middle of a frame, so the client is
+                // dropped rather than read on from there.
+                if (Socket.Connected && !(e is SocketException))
                 {
                     StartReceiving();
                 }
@@ -58,7 +61,8 @@ namespace SocketAsyncServer
 
         private void Disconnect()
         {
-            Socket.Disconnect(true);
+            // Close works on a socket the peer has reset, and frees its handle.
+            Socket.Close();
             ConnectedClient client;
             AsyncSocketListener.Instance.ConnectedClients.TryRemove(RemoteEndPointStr, out client);
             Console.WriteLine("ECR socket removed from client: " + RemoteEndPointStr);
@@ -75,6 +79,17 @@ namespace SocketAsyncServer
             var prefixLenght = 0;
             var offset = 0; // starting byte
 
+            // A prefix that a read cut short is completed from the socket before it is read.
+            while (receivedLength < PrefixHandler.Settings.ReceivePrefixLength)
+            {
+                int recCount = Socket.Receive(received, receivedLength, PrefixHandler.Settings.ReceivePrefixLength - receivedLength, SocketFlags.None);
+                if (recCount == 0)
+                {
+                    throw new SocketException((int)SocketError.ConnectionReset);
+                }
+                receivedLength += recCount;
+            }
+
             if (received[offset] == 241 && received[offset + 1] == 241 && received[offset + 2] == 241)
             {
                 msgLength = PrefixHandler.HandleLiteTCPPrefix(RemoteEndPointStr, received, ref prefixLenght);
@@ -85,10 +100,12 @@ namespace SocketAsyncServer
                 msgLength = PrefixHandler.HandlePrefix(RemoteEndPointStr, received, ref prefixLenght);
             }
 
-            if (msgLength < 0 || msgLength > int.MaxValue - prefixLenght || receivedLength > msgLength + prefixLenght)
+            // A frame longer than MaxBufferSize is refused, and the client with it: the rest of
+            // its stream cannot be framed.
+            if (msgLength < 0 || msgLength > int.MaxValue - prefixLenght || msgLength + prefixLenght > ValnoLio.PropertyHandlers.Setting.MaxBufferSize)
             {
                 Log.Logger.Msg($"Invalid message length {msgLength} received from client: {RemoteEndPointStr}");
-                return;
+                throw new SocketException((int)SocketError.MessageSize);
             }
 
             var totalMessageLength = msgLength + prefixLenght;
@@ -97,8 +114,8 @@ namespace SocketAsyncServer
             //receive additional message data until total message length, storing only bytes actually received
             using (var msgStream = new MemoryStream())
             {
-                msgStream.Write(received, 0, receivedLength);
-                var processedBytes = receivedLength;
+                msgStream.Write(received, 0, Math.Min(receivedLength, totalMessageLength));
+                var processedBytes = Math.Min(receivedLength, totalMessageLength);
                 var chunk = new byte[Math.Max(1, ValnoLio.PropertyHandlers.Setting.MaxBufferSize)];
 
                 while (processedBytes < totalMessageLength)
@@ -125,6 +142,13 @@ namespace SocketAsyncServer
 
             dataHolder.dataMessageReceived = message;
             SocketListenerCore.Instance.OnReceive(this, dataHolder);
+
+            // Bytes past this frame are the next frames of the same read.
+            if (receivedLength > totalMessageLength)
+            {
+                Array.Copy(received, totalMessageLength, received, 0, receivedLength - totalMessageLength);
+                ProcessReceived(received, receivedLength - totalMessageLength);
+            }
         }
     }
 }
