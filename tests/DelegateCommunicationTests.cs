@@ -127,6 +127,9 @@ namespace Tests
             {
                 RenneVo.Instance.SendMessageToTerminalDelegate("71550003", new byte[] { 7, 8, 9 }, 3);
                 Assert.Equal(new byte[] { 0, 3, 7, 8, 9 }, Read(terminal, 5));
+                // Only the given length of a longer buffer goes out.
+                RenneVo.Instance.SendMessageToTerminalDelegate("71550003", new byte[] { 4, 5, 6, 0, 0 }, 3);
+                Assert.Equal(new byte[] { 0, 3, 4, 5, 6 }, Read(terminal, 5));
 
                 BlockingCollection<string> received = new BlockingCollection<string>();
                 RenneVo.Instance.RegisterReceiveMessageFromTerminalDelegate("71550003",
@@ -135,6 +138,34 @@ namespace Tests
                 string message;
                 Assert.True(received.TryTake(out message, 5000));
                 Assert.Equal("abc", message);
+
+                // A message that comes in two reads is handed on whole, once.
+                terminal.GetStream().Write(new byte[] { 0, 5, (byte)'d', (byte)'e' }, 0, 4);
+                Thread.Sleep(300);
+                terminal.GetStream().Write(new byte[] { (byte)'f', (byte)'g', (byte)'h' }, 0, 3);
+                Assert.True(received.TryTake(out message, 5000));
+                Assert.Equal("defgh", message);
+                Assert.False(received.TryTake(out message, 500));
+            }
+        }
+
+        [Fact]
+        public void AgentWhoseTerminalPortIsTakenExitsWithOne()
+        {
+            TcpListener taken = new TcpListener(IPAddress.Any, Agent.FreePort());
+            taken.Start();
+            try
+            {
+                using (AgentProcess agent = new AgentProcess("DelegateCommunication=1", "RenneVoPort=" + ((IPEndPoint)taken.LocalEndpoint).Port))
+                {
+                    Process process = agent.Start();
+                    Assert.True(process.WaitForExit(20000));
+                    Assert.Equal(1, process.ExitCode);
+                }
+            }
+            finally
+            {
+                taken.Stop();
             }
         }
 

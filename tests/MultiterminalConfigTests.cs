@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Collections.Concurrent;
 using MultiterminalConfiguration;
 using MultiterminalXMLHandler;
@@ -85,7 +87,7 @@ namespace Tests
         }
 
         [Fact]
-        public void DuplicateIdIsNotAddedAndRemovalWithoutIniKeepsTheXml()
+        public void DuplicateIdIsNotAddedButAnIdThatIsAnotherPosIdIs()
         {
             string before = File.ReadAllText(xmlFile);
 
@@ -93,14 +95,66 @@ namespace Tests
             Assert.Single(NextList(), t => t.Id == "71558804");
             Assert.Equal(before, File.ReadAllText(xmlFile));
 
+            ctrl.AddNewTerminal("81000004", "Till 4", "1", "6500", "", "", "81000005", "TCP");
+            NextList();
+            ctrl.AddNewTerminal("81000005", "Till 5", "1", "6600", "", "", "4", "TCP");
+            Assert.Contains(NextList(), t => t.Id == "81000005" && t.Name == "Till 5");
+        }
+
+        [Fact]
+        public void TerminalWithoutIniIsEditedAndRemoved()
+        {
             ctrl.AddNewTerminal("81000002", "No ini", "1", "6400", "", "", "3", "TCP");
             NextList();
-            string withTerminal = File.ReadAllText(xmlFile);
             File.Delete(Path.Combine(iniDir, "81000002_baxi.ini"));
+
+            ctrl.EditTerminal("81000002", "Still no ini", "1", "6400", "", "", "3", "TCP");
+            Assert.Contains(NextList(), t => t.Id == "81000002" && t.Name == "Still no ini");
+
             ctrl.RemoveTerminal(ctrl.TerminalList.First(t => t.Id == "81000002"));
-            Assert.Contains(NextList(), t => t.Id == "81000002");
-            Assert.Contains("Id=\"81000002\"", File.ReadAllText(xmlFile));
-            Assert.Equal(withTerminal.Replace("\r", ""), File.ReadAllText(xmlFile).Replace("\r", ""));
+            Assert.DoesNotContain(NextList(), t => t.Id == "81000002");
+            Assert.DoesNotContain("81000002", File.ReadAllText(xmlFile));
+        }
+
+        [Fact]
+        public void RepeatedListRequestAndALongListWithAResponseBehindItAreAllHandled()
+        {
+            BlockingCollection<string> statuses = new BlockingCollection<string>();
+            ctrl.OnTestConnectionResponse += (id, state) => statuses.Add(id + " " + state);
+            ctrl.RequestListOFTerminalsFromXmlConfig();
+            NextList();
+
+            // A list longer than one read.
+            string name = new string('n', 6000);
+            ctrl.AddNewTerminal("81000006", name, "1", "6700", "", "", "6", "TCP");
+            Assert.Contains(NextList(), t => t.Id == "81000006" && t.Name == name);
+
+            // A list handled slowly, as a window does on its own thread: the long list and the
+            // answer to a test wait in the socket meanwhile, the answer in the read that ends the list.
+            MultiterminalConfigCtrl.OnGetListOfTerminalsFromXmlConfigReceived slow = list => Thread.Sleep(500);
+            ctrl.OnGetListOfTerminalsFromXmlConfig += slow;
+            ctrl.RequestListOFTerminalsFromXmlConfig();
+            ctrl.EditTerminal("81000006", name, "1", "6800", "", "", "6", "TCP");
+            ctrl.TestConnection("71558804");
+            NextList();
+            ctrl.OnGetListOfTerminalsFromXmlConfig -= slow;
+            Assert.Contains(NextList(), t => t.Id == "81000006" && t.Name == name);
+            string status;
+            Assert.True(statuses.TryTake(out status, 5000), "the response behind the list was lost");
+            Assert.Equal("71558804 NotConnected", status);
+
+            ctrl.RemoveTerminal(ctrl.TerminalList.First(t => t.Id == "81000006"));
+            NextList();
+        }
+
+        [Fact]
+        public void FindPassesOverRowsWithoutAValue()
+        {
+            SortableBindingList<Terminal> list = new SortableBindingList<Terminal>(new[] { new Terminal { Id = "1", Name = null }, new Terminal { Id = "2", Name = "Till" } });
+            PropertyDescriptor name = TypeDescriptor.GetProperties(typeof(Terminal))["Name"];
+
+            Assert.Equal(1, ((IBindingList)list).Find(name, "Till"));
+            Assert.Equal(-1, ((IBindingList)list).Find(name, "Bar"));
         }
 
         [Fact]

@@ -47,8 +47,8 @@ namespace ValnoLio
             TcpServerSocket.Instance.TerminalHandleEvent += TerminalHandled;
             var result = TcpServerSocket.Instance.StartListening();
 
-            // StartListening returns false only when the TLS certificate cannot be loaded. In that
-            // case the process exits with code 1, and when watchProgramFlow is 1 it first waits
+            // StartListening returns false when the TLS certificate cannot be loaded or the
+            // listener cannot start. In that case the process exits with code 1, and when watchProgramFlow is 1 it first waits
             // for Enter so the console output can be read.
             if (!result)
             {
@@ -148,7 +148,8 @@ namespace ValnoLio
 
         public bool IsOpenDelegate(string terminalId)
         {
-            return TcpServerSocket.Instance.TerminalList.Any(x => x.TerminalId == terminalId);
+            lock (TcpServerSocket.Instance.TerminalList)
+                return TcpServerSocket.Instance.TerminalList.Any(x => x.TerminalId == terminalId);
         }
 
         public void CloseConnectionDelegate(string terminalId)
@@ -159,19 +160,24 @@ namespace ValnoLio
         public void SendMessageToTerminalDelegate(string terminalId, byte[] buffer, int length)
         {
             // terminalId may be either a TerminalId or an IpAddressNoDots value, and the first
-            // match wins. Unknown ids are ignored without any error.
-            var terminal = TcpServerSocket.Instance.TerminalList.FirstOrDefault(x => x.TerminalId == terminalId || x.IpAddressNoDots == terminalId);
+            // match wins. Unknown ids are ignored without any error. The first length bytes of
+            // the buffer are sent.
+            AutoConnectedTerminal terminal;
+            lock (TcpServerSocket.Instance.TerminalList)
+                terminal = TcpServerSocket.Instance.TerminalList.FirstOrDefault(x => x.TerminalId == terminalId || x.IpAddressNoDots == terminalId);
             if (terminal == null)
             {
                 return;
             }
 
-            TcpServerSocket.Instance.StartSending(terminal, buffer);
+            TcpServerSocket.Instance.StartSending(terminal, buffer.Take(length).ToArray());
         }
 
         public void RegisterReceiveMessageFromTerminalDelegate(string terminalId, object sendMessageFromTerminal)
         {
-            var terminal = TcpServerSocket.Instance.TerminalList.FirstOrDefault(x => x.IpAddressNoDots == terminalId || x.TerminalId == terminalId);
+            AutoConnectedTerminal terminal;
+            lock (TcpServerSocket.Instance.TerminalList)
+                terminal = TcpServerSocket.Instance.TerminalList.FirstOrDefault(x => x.IpAddressNoDots == terminalId || x.TerminalId == terminalId);
             if (terminal != null)
             {
                 // The delegate arrives as object and is converted to ReceiveMessageFromTerminal.

@@ -91,7 +91,8 @@ namespace ValnoLio
             this._tcpListener = new TcpListener(_localEndPoint);
             // A new list is created on every call, and TerminalList is null before the first call.
             TerminalList = new List<AutoConnectedTerminal>();
-            // A failure to start the listener is only logged, and the method still returns true.
+            // A failure to start the listener is logged and returns false, as a missing
+            // certificate does.
             try
             {
                 this._tcpListener.Start();
@@ -105,6 +106,7 @@ namespace ValnoLio
                 {
                     Console.WriteLine(exc.ToString());
                 }
+                return false;
             }
             return true;
         }
@@ -126,7 +128,7 @@ namespace ValnoLio
             {
                 TcpClient acceptedClient = this._tcpListener.EndAcceptTcpClient(ar);
                 // Terminals are keyed by remote IP address. A connection from an address already
-                // in TerminalList gets no new AutoConnectedTerminal.
+                // in TerminalList gets no new AutoConnectedTerminal, and is closed.
                 AutoConnectedTerminal existingTerminal;
                 lock (TerminalList)
                     existingTerminal = TerminalList.FirstOrDefault(x =>
@@ -154,8 +156,13 @@ namespace ValnoLio
                         newTerminal.StartReceiving();
                     }
                 }
-                // The idle timer is created on a task at the first accept.
-                if(_timerForTimeOut == null)
+                else
+                {
+                    acceptedClient.Close();
+                }
+                // The idle timer is created on a task at the first accept. Accepts run one after
+                // another, so checking the task starts one timer only.
+                if(_timerTask == null)
                 {
                     _timerTask = Task.Factory.StartNew(StartTimer);
                 }
@@ -269,7 +276,17 @@ namespace ValnoLio
 
         public void StopListening()
         {
-            foreach (var connectedTerminal in TerminalList)
+            // Stops accepting and the idle timer; StartListening starts both again.
+            this._tcpListener.Stop();
+            if (_timerForTimeOut != null)
+            {
+                _timerForTimeOut.Dispose();
+            }
+            _timerTask = null;
+            List<AutoConnectedTerminal> terminals;
+            lock (TerminalList)
+                terminals = TerminalList.ToList();
+            foreach (var connectedTerminal in terminals)
             {
                 this.Disconnect(connectedTerminal);
             }
@@ -309,7 +326,9 @@ namespace ValnoLio
         {
             // Matches on TerminalId or IpAddressNoDots and calls the terminal's own Disconnect. It
             // does not itself take the terminal out of TerminalList.
-            var socketToClose = TerminalList.FirstOrDefault(x => x.TerminalId == terminalId || x.IpAddressNoDots == terminalId);
+            AutoConnectedTerminal socketToClose;
+            lock (TerminalList)
+                socketToClose = TerminalList.FirstOrDefault(x => x.TerminalId == terminalId || x.IpAddressNoDots == terminalId);
             if (socketToClose != null)
             {
                 socketToClose.Disconnect();
@@ -321,15 +340,15 @@ namespace ValnoLio
             try
             {
                 // Looks up by IpAddressStr, the same key AcceptCallback uses. Listeners then get
-                // toAdd false, and only the Remove runs under the lock.
-                AutoConnectedTerminal terminalToRemove =
-                    TerminalList.FirstOrDefault(x => x.IpAddressStr == terminal.IpAddressStr);
+                // toAdd false; the lookup and the Remove run under the lock.
+                AutoConnectedTerminal terminalToRemove;
+                lock (TerminalList)
+                {
+                    terminalToRemove = TerminalList.FirstOrDefault(x => x.IpAddressStr == terminal.IpAddressStr);
+                    TerminalList.Remove(terminalToRemove);
+                }
                 if (terminalToRemove != null)
                 {
-                    lock (TerminalList)
-                    {
-                        TerminalList.Remove(terminalToRemove);
-                    }
                     if (TerminalHandleEvent != null)
                     {
                         TerminalHandleEvent(terminalToRemove, false);

@@ -148,6 +148,10 @@ namespace MultiterminalXMLHandler
                         Disconnect();
                     }
                 }
+                else
+                {
+                    Disconnect();
+                }
             }
 
             catch (SocketException ex)
@@ -207,7 +211,9 @@ namespace MultiterminalXMLHandler
 
         private void ProcessReceived(byte[] receivedBytes, int receivedLength)
         {
-            var MessageProcessStatus = "ReadHeader";
+            // A body that an earlier read began goes on with the start of this read.
+            var MessageProcessStatus = ResponseFromTerminal.Len < ResponseFromTerminal.MessageLength ? "ReadBody" : "ReadHeader";
+            var bodyOffset = 0;
             bool loopProcessReceived = true;
 
             try
@@ -227,6 +233,7 @@ namespace MultiterminalXMLHandler
                             if (ResponseFromTerminal.MessageLength > 0)
                             {
                                 MessageProcessStatus = "ReadBody";
+                                bodyOffset = 2;
                             }
                             else
                             {
@@ -246,7 +253,7 @@ namespace MultiterminalXMLHandler
 
                         case "ReadBody":
                             //if read header is true then read the body
-                            if (ReadBody(receivedBytes, receivedLength))
+                            if (ReadBody(receivedBytes, receivedLength, bodyOffset))
                             {
                                 MessageProcessStatus = "ReadHeader";
                                 if (HandleMessageFromPos != null)
@@ -322,19 +329,24 @@ namespace MultiterminalXMLHandler
             return true;
         }
 
-        public bool ReadBody(byte[] receivedBytes, int receivedLen)
+        /// <summary>
+        /// Copies the body bytes this read holds from offset on, after those earlier reads gave;
+        /// false while the body is still short.
+        /// </summary>
+        public bool ReadBody(byte[] receivedBytes, int receivedLen, int offset = 2)
         {
             while (ResponseFromTerminal.Len < ResponseFromTerminal.MessageLength)
             {
-
-                if (0 == receivedLen)
+                int count = Math.Min(ResponseFromTerminal.MessageLength - ResponseFromTerminal.Len, receivedLen - offset);
+                if (count <= 0)
                 {
                     return false;
                 }
 
 
-                Array.Copy(receivedBytes, 2, ResponseFromTerminal.Buffer, 0, ResponseFromTerminal.MessageLength);
-                ResponseFromTerminal.Len = ResponseFromTerminal.MessageLength;
+                Array.Copy(receivedBytes, offset, ResponseFromTerminal.Buffer, ResponseFromTerminal.Len, count);
+                ResponseFromTerminal.Len += count;
+                offset += count;
             }
 
 

@@ -162,11 +162,15 @@ namespace MultiterminalXMLHandler
                     }
                     catch (Exception)
                     {
+                        // Without its ini file the terminal is taken out of the XML again.
                         isAdded = false;
+                        XmlDocument added;
+                        XMLHandler.RemoveTerminalFromXml(terminalId, out added);
                     }
                 }
 
-                UpdateConnectionList(terminalId, terminalName, connType, posId);
+                if (isAdded)
+                    UpdateConnectionList(terminalId, terminalName, connType, posId);
 
             }
 
@@ -195,7 +199,7 @@ namespace MultiterminalXMLHandler
                 ConnectionType = connType
             };
 
-            XMLHandler.EditTerminal(terminal);
+            bool isEdited = XMLHandler.EditTerminal(terminal);
 
             Dictionary<string, string> param = CreateKeyValueProperties(socketListener, socketPort, comPort, baudRate);
             var ter = GetIniFilePath(terminalId + "_baxi.ini");
@@ -205,13 +209,15 @@ namespace MultiterminalXMLHandler
                 {
                     PutValuesInBaxiIniFile(ter, param);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-
+                    Logger.Msg("Could not write " + ter + ": " + ex.Message);
                 }
-
-                UpdateConnectionList(terminalId, terminalName, connType, posId);
             }
+
+            // The list follows the XML, with or without an ini file.
+            if (isEdited)
+                UpdateConnectionList(terminalId, terminalName, connType, posId);
         }
 
         public static bool RemoveTerminal(string terminalId)
@@ -268,7 +274,7 @@ namespace MultiterminalXMLHandler
                     TerminalsList.Remove(term);
                     BaxiTable.Remove(term.Id);
 
-                    return true;
+                    return result;
                 }
                 catch (Exception)
                 {
@@ -391,9 +397,10 @@ namespace MultiterminalXMLHandler
         {
             var orgFile = GetIniFilePath(terminalId + "_baxi.ini");
 
+            // A terminal without an ini file has nothing to back up.
             if (!File.Exists(orgFile))
             {
-                return false;
+                return true;
             }
 
             string backupFile = GetIniFilePath("backup_" + terminalId + "_baxi.ini");

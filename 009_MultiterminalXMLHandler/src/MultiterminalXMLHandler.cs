@@ -63,11 +63,20 @@ namespace MultiterminalXMLHandler
         /// </summary>
         private static string _pathtoXmlFile = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + DirDelimiter + "MultiterminalConfig.xml";
 
+        /// <summary>
+        /// A serializer with a root of its own generates an assembly that is never unloaded, so
+        /// each is built once.
+        /// </summary>
+        private static readonly XmlSerializer FileSerializer = new XmlSerializer(
+            typeof(Terminal[]), new XmlRootAttribute() { ElementName = "MultiBaxi" });
+        private static readonly XmlSerializer ListSerializer = new XmlSerializer(
+            typeof(Terminal[]), new XmlRootAttribute() { ElementName = "GetListOfTerminalsFromXmlConfig" });
+        private static readonly XmlSerializer ListWriter = new XmlSerializer(
+            typeof(List<Terminal>), new XmlRootAttribute() { ElementName = "GetListOfTerminalsFromXmlConfig" });
+
         public static void CreateTerminalsConfigFile(List<Terminal> terminals)
         {
-            XmlSerializer serializer = new XmlSerializer(
-                typeof(Terminal[]), new XmlRootAttribute() { ElementName = "MultiBaxi" }
-                );
+            XmlSerializer serializer = FileSerializer;
 
             using (TextWriter writer = new StreamWriter(_pathtoXmlFile))
             {
@@ -89,9 +98,7 @@ namespace MultiterminalXMLHandler
 
         public static List<Terminal> DeserializeTerminal()
         {
-            XmlSerializer serializer = new XmlSerializer(
-                 typeof(Terminal[]), new XmlRootAttribute() { ElementName = "MultiBaxi" }
-             );
+            XmlSerializer serializer = FileSerializer;
 
             List<Terminal> list = new List<Terminal>();
 
@@ -118,10 +125,7 @@ namespace MultiterminalXMLHandler
         {
             // The root name differs from the config file's "MultiBaxi", so this parses only text
             // produced by SerializeTerminalList, not the file itself.
-            XmlSerializer serializer = new XmlSerializer(
-                typeof(Terminal[]), 
-                new XmlRootAttribute() { ElementName = "GetListOfTerminalsFromXmlConfig" }
-                );
+            XmlSerializer serializer = ListSerializer;
 
             List<Terminal> list = new List<Terminal>();
 
@@ -143,10 +147,7 @@ namespace MultiterminalXMLHandler
 
         public static string SerializeTerminalList(List<Terminal> list)
         {
-            XmlSerializer serializer = new XmlSerializer(
-                typeof(List<Terminal>),
-                new XmlRootAttribute() { ElementName = "GetListOfTerminalsFromXmlConfig" }
-                );
+            XmlSerializer serializer = ListWriter;
 
             StringBuilder sb = new StringBuilder();
 
@@ -176,10 +177,9 @@ namespace MultiterminalXMLHandler
                 doc.Load(_pathtoXmlFile);
                 XmlElement root = doc.DocumentElement;
                 
-                // Duplicate check is a plain text search of the whole document, so any attribute
-                // ending in "Id" with the same value counts as a match. Returns false without
-                // saving when one is found.
-                if (!doc.InnerXml.Contains("Id=\"" + t.Id + "\""))
+                // Duplicate check compares the Id attribute of each Terminal, so a PosId with the
+                // same value is no match. Returns false without saving when one is found.
+                if (!doc.SelectNodes("/MultiBaxi/Terminal").Cast<XmlNode>().Any(n => n.Attributes["Id"] != null && n.Attributes["Id"].Value == t.Id))
                 {
                     XmlElement newEntry = doc.CreateElement("Terminal");
                     newEntry.SetAttribute("Id", t.Id);
@@ -232,12 +232,12 @@ namespace MultiterminalXMLHandler
                         node.Attributes[1].Value = t.Name;
                         node.Attributes[2].Value = t.PosId;
                         node.Attributes[3].Value = t.ConnectionType;
+                        isEdited = true;
                     }
                 }
 
+                // Saved even when no terminal had the given Id, and then reported as not edited.
                 doc.Save(_pathtoXmlFile);
-                // Saved and reported as edited even when no terminal had the given Id.
-                isEdited = true;
             }
             return isEdited;
         }
