@@ -22,16 +22,30 @@ namespace Tests
             TestFiles.Init();
             Logger.Msg("<Dfs13LocalMode><PAN>4925000000000004</PAN></Dfs13LocalMode>");
 
-            string text = "";
-            // The log is written by a task of its own, a little later.
-            for (int i = 0; i < 100 && !text.Contains("<PAN>DATAREMOVED"); i++)
-            {
-                Thread.Sleep(100);
-                string file = Directory.Exists(Logger.LogDir) ? Directory.GetFiles(Logger.LogDir, "*.log").FirstOrDefault() : null;
-                text = file != null ? File.ReadAllText(file) : "";
-            }
+            string text = TestFiles.LogUntil("<PAN>DATAREMOVED");
             Assert.Contains("<PAN>DATAREMOVED</PAN>", text);
             Assert.DoesNotContain("4925000000000004", text);
+        }
+
+        [Fact]
+        public void LogGoesOnAfterAFolderItCannotMake()
+        {
+            TestFiles.Init();
+            string blocker = Path.Combine(Path.GetTempPath(), "logblocker_" + Guid.NewGuid().ToString("N"));
+            File.WriteAllText(blocker, "");
+            try
+            {
+                // A file stands where the log folder would go.
+                Logger.LogDir = Path.Combine(blocker, "logfiles");
+                Logger.Msg("lost while the folder cannot be made");
+                Thread.Sleep(1000);
+            }
+            finally
+            {
+                Logger.LogDir = TestFiles.LogDir;
+            }
+            Logger.Msg("written once the folder is back");
+            Assert.Contains("written once the folder is back", TestFiles.LogUntil("written once the folder is back"));
         }
 
         [Fact]
@@ -60,6 +74,27 @@ namespace Tests
 
             DatabaseProvider.DeleteOptionalData("000123", "ECR1", "71558801");
             Assert.Equal("", DatabaseProvider.GetOptionalData("000123", "ECR1", "71558801"));
+        }
+
+        [Fact]
+        public void DatabaseOutsideTheAssemblyFolderKeepsItsDataOverARestart()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "optdata_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string before = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(dir);
+            try
+            {
+                DatabaseProvider.CreateDataBase("kept.db", 1);
+                DatabaseProvider.AddNewOptionalData("000456", "ECR1", "71558801", "{\"b\":2}");
+
+                DatabaseProvider.CreateDataBase("kept.db", 1);
+                Assert.Equal("{\"b\":2}", DatabaseProvider.GetOptionalData("000456", "ECR1", "71558801"));
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(before);
+            }
         }
     }
 }

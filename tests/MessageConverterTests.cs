@@ -34,6 +34,25 @@ namespace Tests
         }
 
         [Fact]
+        public void SetPropertiesPassesOverAnUnknownNameAndTheTokenStaysOutOfTheLog()
+        {
+            converter.Input(Requests.Open("71558801", "ECR8"));
+            XmlDocument set = Requests.Make(XmlTemplate.SetBaxiProperties, "71558801", "ECR8");
+            set.SelectSingleNode(XmlTemplate.XlsSetBaxiProperties).InnerXml =
+                "<PrinterWidht>40</PrinterWidht><StoreBoxAuthToken>tok-5f3a9c</StoreBoxAuthToken>";
+            converter.Input(set);
+            Assert.Contains(output, x => x.SelectSingleNode(XmlTemplate.XlsSetBaxiPropertiesResponse) != null);
+
+            converter.Input(Requests.Make(XmlTemplate.GetBaxiProperties, "71558801", "ECR8"));
+            XmlDocument properties = output.FindLast(x => x.SelectSingleNode(XmlTemplate.XlsBaxiProperties) != null);
+            Assert.Equal("tok-5f3a9c", XmlUtils.GetNodeValue(properties, XmlTemplate.XlsBaxiProperties + "/StoreBoxAuthToken"));
+
+            string log = TestFiles.LogUntil("<StoreBoxAuthToken>DATAREMOVED</StoreBoxAuthToken>");
+            Assert.Contains("<StoreBoxAuthToken>DATAREMOVED</StoreBoxAuthToken>", log);
+            Assert.DoesNotContain("tok-5f3a9c", log);
+        }
+
+        [Fact]
         public void TransferAmountBeforeOpenIsRejected()
         {
             converter.Input(Requests.TransferAmount("71558801", "ECR7", 48, 100));

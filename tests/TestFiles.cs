@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Threading;
 using ValnoLio.Log;
 
 namespace Tests
@@ -21,6 +23,22 @@ namespace Tests
 
         public static void Init()
         {
+        }
+
+        /// <summary>
+        /// The tests' log once it holds the text, or as it stands after ten seconds: it is written
+        /// by a task of its own, a little later.
+        /// </summary>
+        public static string LogUntil(string text)
+        {
+            string log = "";
+            for (int i = 0; i < 100 && !log.Contains(text); i++)
+            {
+                Thread.Sleep(100);
+                string file = Directory.Exists(LogDir) ? Directory.GetFiles(LogDir, "*.log").FirstOrDefault() : null;
+                log = file != null ? File.ReadAllText(file) : "";
+            }
+            return log;
         }
 
         public static void WriteIni(params string[] lines)

@@ -48,7 +48,9 @@ namespace ValnoLio
         {
             try
             {
-                DirectoryInfo di = new DirectoryInfo(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
+                // The database is made, opened and renamed by its bare name, in the current folder,
+                // so that is where an earlier version is looked for too.
+                DirectoryInfo di = new DirectoryInfo(Directory.GetCurrentDirectory());
                 // "data.db" becomes the pattern "data*.db", which matches a file of any version.
                 // Only the first match is used.
                 FileInfo[] fileInfoArr = di.GetFiles(filename.Replace(".", "*."));
@@ -77,8 +79,8 @@ namespace ValnoLio
                         // RRN alone is the primary key, so a second insert with the same RRN fails
                         // even when EcrId or TerminalId differ.
                         string copyComman1 = "CREATE TABLE OptionalData (RRN VARCHAR(20) PRIMARY KEY, EcrId VARCHAR(20), TerminalId VARCHAR(20), OptionalData VARCHAR(1024), TimeStamp Datetime)";
-                        SQLiteCommand copyCommand = new SQLiteCommand(copyComman1, connection);
-                        copyCommand.ExecuteNonQuery();
+                        using (SQLiteCommand copyCommand = new SQLiteCommand(copyComman1, connection))
+                            copyCommand.ExecuteNonQuery();
                         connection.Close();
                     }
                 }
@@ -135,8 +137,11 @@ namespace ValnoLio
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                // The caller learns of a delete that failed, as of an add that failed.
+                Logger.Msg("Could not delete optional data of RRN " + RRN + ": " + ex.Message);
+                throw;
             }
         }
 
@@ -180,10 +185,12 @@ namespace ValnoLio
                 // The table and field names are pasted into the SQL, so callers pass only fixed
                 // names. Values are bound as parameters.
                 string copyComman = string.Format("INSERT INTO {0} ({1}) values ({2})", tableName, fields, values);
-                SQLiteCommand copyCommand = new SQLiteCommand(copyComman, myDb);
-                copyCommand.Parameters.AddRange(parameters);
-                // A duplicate RRN throws here, and the error reaches the caller.
-                copyCommand.ExecuteNonQuery();
+                using (SQLiteCommand copyCommand = new SQLiteCommand(copyComman, myDb))
+                {
+                    copyCommand.Parameters.AddRange(parameters);
+                    // A duplicate RRN throws here, and the error reaches the caller.
+                    copyCommand.ExecuteNonQuery();
+                }
                 myDb.Close();
             }
         }

@@ -224,21 +224,24 @@ namespace ValnoLio.Log
                 messageDateTime = LogFilterUtil.maskWholeTag(messageDateTime,    "TruncatedPan" );
                 messageDateTime = LogFilterUtil.maskWholeTag(messageDateTime,    "EncryptedPAN" );
                 messageDateTime = LogFilterUtil.maskWholeTag(messageDateTime,    "LocalModeResultData" );
+                messageDateTime = LogFilterUtil.maskWholeTag(messageDateTime,    "StoreBoxAuthToken" );
                 
                 messageDateTime = currentDayTime  + "  :  " + msg.Method + ": " + Misc.Indent(messageDateTime) ;
 
                 try
                 {
+                    // A message that finds no log directory is lost, but the writer goes on with the
+                    // next one.
                     if (!Misc.createDir(Path.GetDirectoryName(logfileNameDateTime)))
                     {
                         System.Console.WriteLine("Failed to create log directory.");
-                        return;
+                        continue;
                     }
                 }
                 catch (Exception ex)
                 {
                     System.Console.WriteLine("Failed to extract log directory.\n" + ex.Message);
-                    return;
+                    continue;
                 }
 
                 try

@@ -94,7 +94,11 @@ namespace ValnoLio.Log
 
                 }
                 strBuilder.AppendLine();
+                mo.Dispose();
             }
+            // The WMI objects hold unmanaged resources until they are disposed.
+            moc.Dispose();
+            mc.Dispose();
             return strBuilder.ToString();
 
         }

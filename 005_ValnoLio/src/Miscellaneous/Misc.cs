@@ -196,8 +196,9 @@ namespace ValnoLio.Miscellaneous
         public static DateTime StringToDateTime(string d)
         {
             // Reads two-digit fields at fixed offsets 0, 3, 6, 9, 12 and 15. Separators are not
-            // checked, and shorter input throws.
-            int year = Convert.ToInt32(d.Substring(0, 2));
+            // checked, and shorter input throws. The year is one of this century, as
+            // DateTimeToString writes it.
+            int year = 2000 + Convert.ToInt32(d.Substring(0, 2));
             int month = Convert.ToInt32(d.Substring(3, 2));
             int day = Convert.ToInt32(d.Substring(6, 2));
             int hour = Convert.ToInt32(d.Substring(9, 2));

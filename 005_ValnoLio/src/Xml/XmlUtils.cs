@@ -205,9 +205,8 @@ namespace ValnoLio.Xml
             //assume that the first element matched by xpathParentNodeName is the parent
             XmlNode node = null;
             node = xml.SelectSingleNode(xpathParentNodeName);
-            // The import is shallow, so only the node itself is added without its children or
-            // text; for an element the attributes still come along.
-            XmlNode newNodeImport = xml.ImportNode(newNode, false);
+            // The import is deep, so the node comes with its attributes, children and text.
+            XmlNode newNodeImport = xml.ImportNode(newNode, true);
             // Throws when the parent path matches nothing, because node is then null.
             node.AppendChild(newNodeImport);
             return xml;

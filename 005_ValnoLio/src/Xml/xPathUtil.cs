@@ -59,6 +59,9 @@ namespace ValnoLio.Xml
 			}
 			
 			XmlNode n = xml.SelectSingleNode(xpath);
+			// A path that matches nothing gives an empty string, as a null document does.
+			if (n == null)
+				return "";
 			// Removes escaped NUL character references from the node's inner XML.
 			return n.InnerXml.Replace("&#x0;", "");
 		}
@@ -75,6 +78,9 @@ namespace ValnoLio.Xml
 			string str;
 			
 			XmlNode node = xml.SelectSingleNode(xpath);
+			// A path that matches nothing yields -1, as a null document does.
+			if (node == null)
+				return -1;
 			str = node.InnerXml;
             // An empty node yields -1, the same value as a null document.
             if (str != "") 

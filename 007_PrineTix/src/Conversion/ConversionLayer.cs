@@ -362,6 +362,7 @@ namespace PrineTix.Conversion
                 "    <EnableEcrForm/>\r\n" +
                 "    <EcrFormLanguage/>\r\n" +
                 "    <PinByPass/>\r\n" +
+                "    <UseMultiCurrency/>\r\n" +
                 "    <DelegateCommunication/>\r\n" +
                 "    <LinkControlTimeout/>\r\n" +
                 "    <EnableStoreBox/>\r\n" +
@@ -440,8 +441,11 @@ namespace PrineTix.Conversion
                 string name = node.Name;
                 string value = node.InnerText;
 
+                // A name that is no property of the terminal is passed over.
                 PropertyInfo prop = baxi.GetType().GetProperty(name);
-                string oldValue = prop.GetValue(baxi, null).ToString();
+                if (prop == null)
+                    continue;
+                string oldValue = Convert.ToString(prop.GetValue(baxi, null));
 
                 if (prop.PropertyType == typeof(int))
                     prop.SetValue(baxi, int.Parse(value), null);
