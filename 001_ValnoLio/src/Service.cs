@@ -288,6 +288,10 @@ namespace ValnoLio{
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             _multiterminal = new Multiterminal();
+            // A window whose connect retry was declined has closed itself already, as Program
+            // finds too.
+            if (!_multiterminal.IsConnected)
+                return;
             _multiterminal.BringToFront();
             Application.Run(_multiterminal);
         }

@@ -116,8 +116,9 @@ namespace MultiterminalConfiguration
         public void CloseConnection() {
             try {
                 if (_socket.Connected) {
-                    _socket.Disconnect(false);
+                    // Shutdown needs a connected socket, so it comes before Disconnect.
                     _socket.Shutdown(SocketShutdown.Both);
+                    _socket.Disconnect(false);
                     _socket.Close();
                 }
             } catch (Exception e) {

@@ -78,8 +78,9 @@ namespace MultiterminalConfiguration
             cbConnectionType.SelectedIndex = 0;
             cbStatus.SelectedIndex = 0;
 
-            _ctrl.RequestListOFTerminalsFromXmlConfig();
+            // The handler is attached before the request, so a quick answer finds it.
             _ctrl.OnGetListOfTerminalsFromXmlConfig += DisplayListOfTerminalsFromXmlConfig;
+            _ctrl.RequestListOFTerminalsFromXmlConfig();
         }
 
         #region Private Methods
@@ -335,6 +336,14 @@ namespace MultiterminalConfiguration
             // Without this signal, each row waits the full 5000 ms.
             responseReceived.Set();
 
+            // The rest reads and colours the grid: it runs on the UI thread, queued so that this
+            // receive thread goes on to the next response meanwhile.
+            if (InvokeRequired)
+            {
+                BeginInvoke(new MultiterminalConfigCtrl.OnTestConnectionReceived(SetTestConnectionResult), terminalId, status);
+                return;
+            }
+
             DialogResult dialogResult = DialogResult.None;
             if (_isUpdate)
             {
@@ -442,15 +451,16 @@ namespace MultiterminalConfiguration
         /// <param name="e">Not used</param>
         private void btnUpdate_Click(object sender, EventArgs e)
         {
-            _ctrl.OnTestConnectionResponse += SetTestConnectionResult;
-
-            // Refresh state is reset before any test is sent, so responses are counted against a
-            // fresh list.
-            _isUpdate = true;
-            _count = 0;
-            refreshedTerminals = new List<string>();
+            // A click while a test or refresh runs (wait cursor) changes nothing.
             if (Cursor.Current == Cursors.Default && dtaGridViewTerminals.Rows.Count > 0)
             {
+                _ctrl.OnTestConnectionResponse += SetTestConnectionResult;
+
+                // Refresh state is reset before any test is sent, so responses are counted against a
+                // fresh list.
+                _isUpdate = true;
+                _count = 0;
+                refreshedTerminals = new List<string>();
                 SetWaitCursor();
                 responseReceived.Reset();
                 foreach (DataGridViewRow row in dtaGridViewTerminals.Rows)
@@ -486,8 +496,8 @@ namespace MultiterminalConfiguration
         /// </summary>
         private void Multiterminal_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closes the agent connection whenever the form closes, including when the connect
-            // retry is declined.
+            // Closes the agent connection when the form closes. A declined connect retry closes the
+            // form before it is shown, which raises no FormClosing; there is no connection then.
             _ctrl.CloseConnectionToBaxi();
         }
 

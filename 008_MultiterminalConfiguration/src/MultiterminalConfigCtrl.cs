@@ -73,7 +73,7 @@ namespace MultiterminalConfiguration
         /// <summary>
         /// The request is only sent here, and the empty list is returned at once. The real list
         /// arrives later through OnGetListOfTerminalsFromXmlConfig, on the receive thread and not
-        /// the caller's. Each call starts another receive thread.
+        /// the caller's. The first call starts the one receive thread that reads the socket.
         /// </summary>
         public List<Terminal> RequestListOFTerminalsFromXmlConfig()
         {
@@ -96,11 +96,14 @@ namespace MultiterminalConfiguration
             _socket.SendString(inData.InnerXml.ToString());
 
             // This is a background thread, so it does not keep the process alive after the form
-            // closes.
-            _receiveThread = new Thread(ReceiveMessages);
-            _receiveThread.IsBackground = true;
-            _receiveThread.Priority = ThreadPriority.Normal;
-            _receiveThread.Start();
+            // closes. A second reader would split the frames between the two.
+            if (_receiveThread == null)
+            {
+                _receiveThread = new Thread(ReceiveMessages);
+                _receiveThread.IsBackground = true;
+                _receiveThread.Priority = ThreadPriority.Normal;
+                _receiveThread.Start();
+            }
 
             return new List<Terminal>();
         }
@@ -124,8 +127,8 @@ namespace MultiterminalConfiguration
 
         /// <summary>
         /// A buffer may hold several frames. Each frame is a 4-byte big-endian length followed by
-        /// that many bytes of ASCII XML. A trailing piece shorter than 4 bytes is dropped, and a
-        /// negative length stops parsing of the rest of the buffer.
+        /// that many bytes of ASCII XML. A trailing piece shorter than 4 bytes is completed from
+        /// the next read, and a negative length stops parsing of the rest of the buffer.
         /// </summary>
         private void HandleReceivedMessages(byte[] rec)
         {
@@ -135,8 +138,14 @@ namespace MultiterminalConfiguration
             {
                 if (rec.Length > 0)
                 {
-                    if (rec.Length - index < 4)
-                        return;
+                    while (rec.Length - index < 4)
+                    {
+                        var more = _socket.ReceiveMessage();
+                        if (more == null || (more.Length == 0 && !_socket.IsConnected))
+                            return;
+                        rec = rec.Skip(index).Concat(more).ToArray();
+                        index = 0;
+                    }
 
                     byte[] bytes = new byte[4];
                     Array.Copy(rec, index, bytes, 0, 4);
@@ -160,6 +169,7 @@ namespace MultiterminalConfiguration
                     int available = Math.Min(len, rec.Length - index);
                     var partOfMsg = new MemoryStream();
                     partOfMsg.Write(rec, index, available);
+                    index += available;
 
                     int countTotalBytes = available;
 
@@ -171,13 +181,19 @@ namespace MultiterminalConfiguration
                         int toCopy = Math.Min(bytstemp.Length, len - countTotalBytes);
                         partOfMsg.Write(bytstemp, 0, toCopy);
                         countTotalBytes += toCopy;
+                        // A read that also holds the start of the next frames: they are parsed
+                        // from it once this frame is handled.
+                        if (toCopy < bytstemp.Length)
+                        {
+                            rec = bytstemp;
+                            index = toCopy;
+                        }
                     }
 
                     byte[] bytesPartOfMsg = partOfMsg.ToArray();
 
                     if (len > 0)
                     {
-                        index += len;
 
                         // ASCII turns any byte above 127 into '?'.
                         string received = Encoding.ASCII.GetString(bytesPartOfMsg);

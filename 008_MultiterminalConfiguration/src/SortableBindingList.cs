@@ -128,7 +128,8 @@ namespace MultiterminalConfiguration
             for (int i = 0; i < count; ++i)
             {
                 var element = this[i];
-                if (property.GetValue(element).Equals(key))
+                // A row whose value is null matches only a null key.
+                if (object.Equals(property.GetValue(element), key))
                 {
                     return i;
                 }
