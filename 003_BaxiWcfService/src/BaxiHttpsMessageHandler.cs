@@ -18,11 +18,11 @@ namespace BaxiWcfService
 		public event EventHandler<SendEventArgs> OnSendToEcr;
 		public void SendToBaxi(RequestEventArgs args)
 		{
-			if (OnSendToBaxi != null) { OnSendToBaxi(this, args); }
+			OnSendToBaxi?.Invoke(this, args);
 		}
 		public void SendToEcr(SendEventArgs args)
 		{
-			if (OnSendToEcr != null) { OnSendToEcr(this, args); }
+			OnSendToEcr?.Invoke(this, args);
 		}
 	}
 }

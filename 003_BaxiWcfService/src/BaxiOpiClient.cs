@@ -23,8 +23,9 @@ namespace BaxiWcfService
 			XmlSerializer ser = new XmlSerializer(obj.GetType());
 
 			string xmlString = string.Empty;
-			// Use a StringWriter to write the serialized object to a string
-			using (StringWriter writer = new StringWriter())
+			// Use a StringWriter to write the serialized object to a string, declared as the
+			// utf-8 it is sent in
+			using (StringWriter writer = new Utf8StringWriter())
 			{
 				ser.Serialize(writer, obj);
 				xmlString = writer.ToString();
@@ -58,38 +59,48 @@ namespace BaxiWcfService
 		private TReceive PostData<TSend, TReceive>(string url, TSend obj) where TReceive : class
 		{
 			var request = (HttpWebRequest)WebRequest.Create(url);
-			// ASCII encoding sends any non-ASCII character as '?'.
-			byte[] requestBytes = System.Text.Encoding.ASCII.GetBytes(SerializeToXml(obj));
+			// UTF-8 carries every character, as the XML declaration and the content type say.
+			byte[] requestBytes = System.Text.Encoding.UTF8.GetBytes(SerializeToXml(obj));
 
 			// By default, ContentType = "application/x-www-form-urlencoded"
-			request.ContentType = "text/xml; encoding='utf-8'";
+			request.ContentType = "text/xml; charset=utf-8";
 			// The length is taken from the encoded bytes, not the string, so it matches exactly
 			// what is written below.
 			request.ContentLength = requestBytes.Length;
 			request.Method = "POST";
 
-			Stream requestStream = request.GetRequestStream();
-			requestStream.Write(requestBytes, 0, requestBytes.Length);
 			// The body must be complete and the stream closed before GetResponse sends the
-			// request.
-			requestStream.Close();
+			// request; it is closed when writing fails too.
+			using (Stream requestStream = request.GetRequestStream())
+				requestStream.Write(requestBytes, 0, requestBytes.Length);
 
 			// Send HTTP request and start waiting for response
 			// Exceptions may be thrown -> The operation has timed out (if connection lost)
-			HttpWebResponse httpresponse = (HttpWebResponse)request.GetResponse();
-
-			// GetResponse throws for error statuses, so reaching the null return means a success
-			// code such as 204.
-			if (httpresponse.StatusCode == HttpStatusCode.OK)
+			// The response and its stream are closed once read, which frees the connection.
+			using (HttpWebResponse httpresponse = (HttpWebResponse)request.GetResponse())
 			{
-				Stream responseStream = httpresponse.GetResponseStream();
-				string responseStr = new System.IO.StreamReader(responseStream).ReadToEnd();
+				// GetResponse throws for error statuses, so reaching the null return means a success
+				// code such as 204.
+				if (httpresponse.StatusCode == HttpStatusCode.OK)
+				{
+					string responseStr;
+					using (StreamReader reader = new StreamReader(httpresponse.GetResponseStream()))
+						responseStr = reader.ReadToEnd();
 
-				// The reply is read as a whole string before it is deserialized into TReceive.
-				return DeserializeFromXml<TReceive>(responseStr);
+					// The reply is read as a whole string before it is deserialized into TReceive.
+					return DeserializeFromXml<TReceive>(responseStr);
+				}
 			}
 
 			return null;
+		}
+
+		/// <summary>
+		/// A StringWriter whose XML declaration says utf-8.
+		/// </summary>
+		private class Utf8StringWriter : StringWriter
+		{
+			public override Encoding Encoding { get { return Encoding.UTF8; } }
 		}
 		/// <summary>
 		/// Login command to PinPad through HTTPS

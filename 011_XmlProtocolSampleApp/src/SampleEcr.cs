@@ -646,6 +646,14 @@ namespace XmlProtocolSampleApp
         {
             ClearRichTextBoxes();
             ClearTextBoxes();
+            // A later Open goes through the controller already built, on its connection and with
+            // its handlers, so none is left open or attached twice.
+            if (_ctrl != null)
+            {
+                _ctrl.OpenConnection();
+                _isOpenRequest = true;
+                return;
+            }
             TerminalConnectionConfiguration connectionConfig =
                             new TerminalConnectionConfiguration();
             connectionConfig.AgentIP = _agentIP;
@@ -660,8 +668,8 @@ namespace XmlProtocolSampleApp
             connectionConfig.TerminalId = _terminalId;
             connectionConfig.Username = _username;
             connectionConfig.Password = _password;
-            // A new controller is built on every Open, and the handlers below are attached to that
-            // instance.
+            // The controller is built on the first Open, and the handlers below are attached to
+            // that instance.
             _ctrl = new XmlProtocolController(connectionConfig);
 
             // Register all Callback from lib
