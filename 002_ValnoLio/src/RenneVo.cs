@@ -162,9 +162,7 @@ namespace ValnoLio
             // terminalId may be either a TerminalId or an IpAddressNoDots value, and the first
             // match wins. Unknown ids are ignored without any error. The first length bytes of
             // the buffer are sent.
-            AutoConnectedTerminal terminal;
-            lock (TcpServerSocket.Instance.TerminalList)
-                terminal = TcpServerSocket.Instance.TerminalList.FirstOrDefault(x => x.TerminalId == terminalId || x.IpAddressNoDots == terminalId);
+            var terminal = TcpServerSocket.Instance.FindTerminal(terminalId);
             if (terminal == null)
             {
                 return;
@@ -175,9 +173,7 @@ namespace ValnoLio
 
         public void RegisterReceiveMessageFromTerminalDelegate(string terminalId, object sendMessageFromTerminal)
         {
-            AutoConnectedTerminal terminal;
-            lock (TcpServerSocket.Instance.TerminalList)
-                terminal = TcpServerSocket.Instance.TerminalList.FirstOrDefault(x => x.IpAddressNoDots == terminalId || x.TerminalId == terminalId);
+            var terminal = TcpServerSocket.Instance.FindTerminal(terminalId);
             if (terminal != null)
             {
                 // The delegate arrives as object and is converted to ReceiveMessageFromTerminal.

@@ -278,10 +278,7 @@ namespace ValnoLio
         {
             // Stops accepting and the idle timer; StartListening starts both again.
             this._tcpListener.Stop();
-            if (_timerForTimeOut != null)
-            {
-                _timerForTimeOut.Dispose();
-            }
+            _timerForTimeOut?.Dispose();
             _timerTask = null;
             List<AutoConnectedTerminal> terminals;
             lock (TerminalList)
@@ -326,13 +323,21 @@ namespace ValnoLio
         {
             // Matches on TerminalId or IpAddressNoDots and calls the terminal's own Disconnect. It
             // does not itself take the terminal out of TerminalList.
-            AutoConnectedTerminal socketToClose;
-            lock (TerminalList)
-                socketToClose = TerminalList.FirstOrDefault(x => x.TerminalId == terminalId || x.IpAddressNoDots == terminalId);
+            AutoConnectedTerminal socketToClose = FindTerminal(terminalId);
             if (socketToClose != null)
             {
                 socketToClose.Disconnect();
             }
+        }
+
+        /// <summary>
+        /// The first listed terminal whose TerminalId or IpAddressNoDots is the given id, read under
+        /// the list's lock; null when none is.
+        /// </summary>
+        internal AutoConnectedTerminal FindTerminal(string terminalId)
+        {
+            lock (TerminalList)
+                return TerminalList.FirstOrDefault(x => x.TerminalId == terminalId || x.IpAddressNoDots == terminalId);
         }
 
         internal void RemoveSocketConnection(AutoConnectedTerminal terminal)

@@ -114,8 +114,8 @@ namespace SocketAsyncServer
             //receive additional message data until total message length, storing only bytes actually received
             using (var msgStream = new MemoryStream())
             {
-                msgStream.Write(received, 0, Math.Min(receivedLength, totalMessageLength));
                 var processedBytes = Math.Min(receivedLength, totalMessageLength);
+                msgStream.Write(received, 0, processedBytes);
                 var chunk = new byte[Math.Max(1, ValnoLio.PropertyHandlers.Setting.MaxBufferSize)];
 
                 while (processedBytes < totalMessageLength)
