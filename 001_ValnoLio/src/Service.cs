@@ -29,8 +29,8 @@ namespace ValnoLio{
         /// Written on the config window thread.
         /// </summary>
         private static volatile Multiterminal _multiterminal;
-        private BaxiAgentWorker baw;
-        private RenneVoWorker bcw;
+        private BaxiAgentWorker agentWorker;
+        private RenneVoWorker renneVoWorker;
         private IniHandler inihandler;
         private System.ComponentModel.IContainer components;
         private EventLog eventLog1;
@@ -144,8 +144,8 @@ namespace ValnoLio{
                 Logger.CynoliaAgentVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
             }
        
-            baw = new BaxiAgentWorker();
-            baw.Run();
+            agentWorker = new BaxiAgentWorker();
+            agentWorker.Run();
 
             if (this.inihandler == null){
                 inihandler = new IniHandler();
@@ -168,10 +168,10 @@ namespace ValnoLio{
 
             
             // The second worker starts only when DelegateCommunication is exactly 1. Its callbacks
-            // forward to baw.Core, so baw must already exist.
+            // forward to agentWorker.Core, so agentWorker must already exist.
             if (Setting.DelegateCommunication == 1){
-                bcw = new RenneVoWorker();
-                bcw.Run(new TerminalHandlingEvent(HandleAutoConnectedTerminal), new TerminalIdReceivedEventHandler(HandleTerminalIdReceived));
+                renneVoWorker = new RenneVoWorker();
+                renneVoWorker.Run(new TerminalHandlingEvent(HandleAutoConnectedTerminal), new TerminalIdReceivedEventHandler(HandleTerminalIdReceived));
             }
 
             if (System.Environment.UserInteractive){
@@ -191,14 +191,14 @@ namespace ValnoLio{
 
 
         /// <summary>
-        /// Called from the core worker. Relies on baw having been created earlier in OnStart.
+        /// Called from the core worker. Relies on agentWorker having been created earlier in OnStart.
         /// </summary>
         private void HandleAutoConnectedTerminal(object term, bool toAdd){
-            baw.Core.HandleAutoConnectedTerminal(term, toAdd);
+            agentWorker.Core.HandleAutoConnectedTerminal(term, toAdd);
         }
 
         private void HandleTerminalIdReceived(object term){
-            baw.Core.SetTerminalId(term);
+            agentWorker.Core.SetTerminalId(term);
         }
 
         [DllImport("advapi32.dll", SetLastError = true)]
@@ -234,8 +234,8 @@ namespace ValnoLio{
                 eventLog1.WriteEntry("BaxiAgent Stopping", EventLogEntryType.Information);
             }
             Log.Logger.Msg("OnStop");
-                // Requires OnStart to have created baw.
-                baw.StopListening();
+                // Requires OnStart to have created agentWorker.
+                agentWorker.StopListening();
                 if (WindowsEventLoggingEnabled){
                     eventLog1.WriteEntry("BaxiAgent Stopped", EventLogEntryType.Information);
                 }
@@ -346,8 +346,8 @@ namespace ValnoLio{
             // Interactive sessions and Linux run as a console app; otherwise the program runs
             // under the Windows service manager.
             if (Environment.UserInteractive || Misc.IsRunningLinux()){
-                ValnoLio service1 = new ValnoLio(args);
-                service1.TestStartupAndStop(args);
+                ValnoLio service = new ValnoLio(args);
+                service.TestStartupAndStop(args);
             }else{
                 ServiceBase[] ServicesToRun;
                 ServicesToRun = new ServiceBase[] { new ValnoLio(args) };
