@@ -9,12 +9,12 @@ namespace ValnoLio
         {
             var workerObject = new Worker();
             // Runs on its own thread because RenneVo.Start never returns.
-            var t = new Thread(delegate() { workerObject.DoWork(terminalAcceptedEventHandler, terminalIdReceivedEventHandler); });
+            var thread = new Thread(delegate() { workerObject.DoWork(terminalAcceptedEventHandler, terminalIdReceivedEventHandler); });
 
-            t.Start();
+            thread.Start();
             // IsBackground can still be set after Start. It lets the process exit without waiting
             // for this thread.
-            t.IsBackground = true;
+            thread.IsBackground = true;
 
             if (Environment.UserInteractive)
             {

@@ -23,8 +23,7 @@ namespace ValnoLio
     public class TcpServerSocket
     {
         /// <summary>
-        /// Timer interval in milliseconds. The idle limit in OnTimedEvent is a separate literal of
-        /// 5 seconds.
+        /// Timer interval in milliseconds, and the idle limit in OnTimedEvent.
         /// </summary>
         private const int FIVE_SECONDS = 5000;
 
@@ -197,7 +196,7 @@ namespace ValnoLio
                 // before any Disconnect runs.
                 List<AutoConnectedTerminal> terminalsToRemove;
                 lock (TerminalList)
-                    terminalsToRemove = TerminalList.Where(x => x.LastReceiveTimeStamp.AddSeconds(5) < DateTime.Now).ToList();
+                    terminalsToRemove = TerminalList.Where(x => x.LastReceiveTimeStamp.AddMilliseconds(FIVE_SECONDS) < DateTime.Now).ToList();
                 if (terminalsToRemove.Any())
                 {
                     foreach (var terminalToRemove in terminalsToRemove)
@@ -244,7 +243,7 @@ namespace ValnoLio
             try
             {
                 AutoConnectedTerminal terminal = (AutoConnectedTerminal)ar.AsyncState;
-                Socket socketToClose = terminal.Socket;
+                Socket socket = terminal.Socket;
                 SslStream sslStream = terminal.SslStream;
 
                 // This condition must match the branch in StartSending, so that EndWrite or
@@ -255,7 +254,7 @@ namespace ValnoLio
                 }
                 else
                 {
-                    int bytesSent = socketToClose.EndSend(ar);
+                    int bytesSent = socket.EndSend(ar);
                     // bytesSent includes the two-byte prefix, so more than 2 means payload bytes
                     // went out.
                     if (bytesSent > 2 && Setting.watchProgramFlow == 1)
@@ -323,10 +322,10 @@ namespace ValnoLio
         {
             // Matches on TerminalId or IpAddressNoDots and calls the terminal's own Disconnect. It
             // does not itself take the terminal out of TerminalList.
-            AutoConnectedTerminal socketToClose = FindTerminal(terminalId);
-            if (socketToClose != null)
+            AutoConnectedTerminal terminal = FindTerminal(terminalId);
+            if (terminal != null)
             {
-                socketToClose.Disconnect();
+                terminal.Disconnect();
             }
         }
 
@@ -367,9 +366,9 @@ namespace ValnoLio
             }
 
         }
-        internal void HandleMessageFromPos(AutoConnectedTerminal pos)
+        internal void HandleMessageFromPos(AutoConnectedTerminal terminal)
         {
-            RenneVo.Instance.HandleClientMessage(pos);
+            RenneVo.Instance.HandleClientMessage(terminal);
         }
     }
 }
