@@ -40,27 +40,27 @@ namespace BaxiWcfService
 			{
 
 
-				var tResp = new TransactionResponse();
-				tResp.TransType = TransContext.TransType ?? "";
-				tResp.SequenceNo = TransContext.SequenceNo ?? "";
-				tResp.TerminalId = "";
-				tResp.RespCode = "06";
-				tResp.RespText = "BAD REQUEST";
-				tResp.OfflineFlag = string.Empty;
-				tResp.EntryMode = string.Empty;
-				tResp.AuthCode = string.Empty;
-				tResp.MerchantId = string.Empty;
-				tResp.PrintData = string.Empty;
-				tResp.PAN = string.Empty;
-				tResp.RRN = string.Empty;
-				tResp.TransToken = string.Empty;
-				tResp.ExpiryDate = string.Empty;
-				tResp.IssuerId = string.Empty;
+				var badRequest = new TransactionResponse();
+				badRequest.TransType = TransContext.TransType ?? "";
+				badRequest.SequenceNo = TransContext.SequenceNo ?? "";
+				badRequest.TerminalId = "";
+				badRequest.RespCode = "06";
+				badRequest.RespText = "BAD REQUEST";
+				badRequest.OfflineFlag = string.Empty;
+				badRequest.EntryMode = string.Empty;
+				badRequest.AuthCode = string.Empty;
+				badRequest.MerchantId = string.Empty;
+				badRequest.PrintData = string.Empty;
+				badRequest.PAN = string.Empty;
+				badRequest.RRN = string.Empty;
+				badRequest.TransToken = string.Empty;
+				badRequest.ExpiryDate = string.Empty;
+				badRequest.IssuerId = string.Empty;
 
 				// This instance unsubscribes on every exit path. Otherwise the shared handler
 				// would keep calling it for later requests.
 				BaxiHttpsServiceContext.Instance.MessageHandler.OnSendToEcr -= OnSendToEcr;
-				return tResp;
+				return badRequest;
 			}
 
 
@@ -112,13 +112,13 @@ namespace BaxiWcfService
 		// Callback for messages from pinpad
 		private void OnSendToEcr(object sender, SendEventArgs e)
 		{
-			TransactionResponse tr;
-			XmlSerializer transactionResponse = new XmlSerializer(typeof(TransactionResponse));
+			TransactionResponse reply;
+			XmlSerializer serializer = new XmlSerializer(typeof(TransactionResponse));
 			using (StringReader stringReader = new StringReader(e.Xml))
 			{
 				// Every terminal reply is deserialized before the WSNo check, including replies
 				// meant for other workstations.
-				tr = (TransactionResponse)transactionResponse.Deserialize(stringReader);
+				reply = (TransactionResponse)serializer.Deserialize(stringReader);
 			}
 
 			// This handler is used for every request from Ecr
@@ -126,12 +126,12 @@ namespace BaxiWcfService
 			if (e.WSNo == TransContext.WSNo)
 			{
 				// Add context from request
-				tr.SequenceNo = TransContext.SequenceNo;
+				reply.SequenceNo = TransContext.SequenceNo;
 				// The sequence number and type from the request replace whatever the terminal
 				// sent.
-				tr.TransType = TransContext.TransType;
+				reply.TransType = TransContext.TransType;
 				// Setting this ends the wait loop in Post at its next check.
-				Response = tr;
+				Response = reply;
 			}
 		}
 	}
