@@ -30,10 +30,7 @@ namespace ValnoLio.Log
                 {
                     break;
                 }
-                string dataStr = text.Substring(startIdx + startTagLength, endIdx - (startIdx + startTagLength));
-
-                dataStr = replacementText;
-                text = text.Substring(0, startIdx + startTagLength) + dataStr + text.Substring(endIdx);
+                text = text.Substring(0, startIdx + startTagLength) + replacementText + text.Substring(endIdx);
                 // Searching again one past the current start tag keeps the same tag from being
                 // matched again.
                 startIdx++;
@@ -109,9 +106,9 @@ namespace ValnoLio.Log
             int nbrMasked = unmaskedText.Length - (int)nbrUnmaskedBegin - (int)nbrUnmaskedEnd;
             if (nbrMasked > -1)
             {
-                string t1 = unmaskedText.Substring(0, (int)nbrUnmaskedBegin);
-                string t2 = unmaskedText.Substring(unmaskedText.Length - (int)nbrUnmaskedEnd, (int)nbrUnmaskedEnd);
-                maskedText = t1 + getMaskString(nbrMasked, replacementCharacter) + t2;
+                string head = unmaskedText.Substring(0, (int)nbrUnmaskedBegin);
+                string tail = unmaskedText.Substring(unmaskedText.Length - (int)nbrUnmaskedEnd, (int)nbrUnmaskedEnd);
+                maskedText = head + getMaskString(nbrMasked, replacementCharacter) + tail;
             }
             else
             {

@@ -48,10 +48,7 @@ namespace ValnoLio.Log
         /// </summary>
         private static string GetLogName()
         {
-            string logfileName = LogDir + DirectoryDelimiter + logName + "_" + Misc.DateYYYY_MM_DD() + ".log";
-            return logfileName;
-
-
+            return LogDir + DirectoryDelimiter + logName + "_" + Misc.DateYYYY_MM_DD() + ".log";
         }
 
         /// <summary>
@@ -115,7 +112,7 @@ namespace ValnoLio.Log
         //Singleton
         private static Logger _Instance;
 
-        private readonly System.Collections.Concurrent.BlockingCollection<LogMessage> bc = new System.Collections.Concurrent.BlockingCollection<LogMessage>();
+        private readonly System.Collections.Concurrent.BlockingCollection<LogMessage> messageQueue = new System.Collections.Concurrent.BlockingCollection<LogMessage>();
         /// <summary>
         /// The single consumer task starts as soon as a Logger is constructed, and consumes that
         /// Logger's own queue: it may start before Instance is assigned.
@@ -150,7 +147,7 @@ namespace ValnoLio.Log
             {
                 // Frame 2 skips GetClassAndMethodName and this method, so the caller of Warn is
                 // recorded.
-                Instance.bc.Add(new LogMessage { Level = LogLevel.WARN, Date = DateTime.Now, Method = Misc.GetClassAndMethodName(2), Message = message });
+                Instance.messageQueue.Add(new LogMessage { Level = LogLevel.WARN, Date = DateTime.Now, Method = Misc.GetClassAndMethodName(2), Message = message });
 
             }
         }
@@ -159,7 +156,7 @@ namespace ValnoLio.Log
         {
             if (loglevel <= LogLevel.DEBUG)
             {
-                Instance.bc.Add(new LogMessage { Level = LogLevel.DEBUG, Date = DateTime.Now, Method = Misc.GetClassAndMethodName(2), Message = message });
+                Instance.messageQueue.Add(new LogMessage { Level = LogLevel.DEBUG, Date = DateTime.Now, Method = Misc.GetClassAndMethodName(2), Message = message });
 
             }
         }
@@ -168,7 +165,7 @@ namespace ValnoLio.Log
         {
             if (loglevel <= LogLevel.MESSAGE)
             {
-                Instance.bc.Add(new LogMessage { Level = LogLevel.MESSAGE, Date = DateTime.Now, Method = Misc.GetClassAndMethodName(2), Message = message });
+                Instance.messageQueue.Add(new LogMessage { Level = LogLevel.MESSAGE, Date = DateTime.Now, Method = Misc.GetClassAndMethodName(2), Message = message });
 
             }
         }
@@ -178,16 +175,16 @@ namespace ValnoLio.Log
         {
             // Blocks while the queue is empty. The loop ends only after CompleteAdding, once the
             // queue is drained.
-            foreach (LogMessage msg in bc.GetConsumingEnumerable())
+            foreach (LogMessage msg in messageQueue.GetConsumingEnumerable())
             {
                 // The file name is recomputed for each message, so writing moves to a new file
                 // when the date changes.
-                String logfileNameDateTime = GetLogName();
-                String messageDateTime = msg.Message;
+                String logfileName = GetLogName();
+                String text = msg.Message;
                 String currentDayTime = Misc.DateYYYY_MM_DD_Time();
 
                 //if new logfile then log version info firsts
-                if (!File.Exists(logfileNameDateTime))
+                if (!File.Exists(logfileName))
                 {
                     String line = "";
                     // A new file starts with a version line unless its first message comes from
@@ -205,34 +202,34 @@ namespace ValnoLio.Log
                     {
                         try
                         {
-                            Misc.createDir(Path.GetDirectoryName(logfileNameDateTime));
-                            File.AppendAllText(logfileNameDateTime, line + "\r\n");
+                            Misc.createDir(Path.GetDirectoryName(logfileName));
+                            File.AppendAllText(logfileName, line + "\r\n");
                         }
                         catch (Exception e)
                         {
-                            Console.WriteLine("Failed to write to file. " + logfileNameDateTime + "\n" + line + "\n" + e.Message);
+                            Console.WriteLine("Failed to write to file. " + logfileName + "\n" + line + "\n" + e.Message);
                         }
                     }
                 }
                 
                 // Masking runs before the timestamp and method prefix are added. A sensitive tag
                 // must be listed here to be replaced with DATAREMOVED.
-                messageDateTime = LogFilterUtil.maskWholeTag(messageDateTime,    "TrackData" );
-                messageDateTime = LogFilterUtil.maskWholeTag(messageDateTime,    "PAN" );
-                messageDateTime = LogFilterUtil.maskWholeTag(messageDateTime,    "PANCardholder" );
-                messageDateTime = LogFilterUtil.maskWholeTag(messageDateTime,    "PANMerchant" );
-                messageDateTime = LogFilterUtil.maskWholeTag(messageDateTime,    "TruncatedPan" );
-                messageDateTime = LogFilterUtil.maskWholeTag(messageDateTime,    "EncryptedPAN" );
-                messageDateTime = LogFilterUtil.maskWholeTag(messageDateTime,    "LocalModeResultData" );
-                messageDateTime = LogFilterUtil.maskWholeTag(messageDateTime,    "StoreBoxAuthToken" );
+                text = LogFilterUtil.maskWholeTag(text,    "TrackData" );
+                text = LogFilterUtil.maskWholeTag(text,    "PAN" );
+                text = LogFilterUtil.maskWholeTag(text,    "PANCardholder" );
+                text = LogFilterUtil.maskWholeTag(text,    "PANMerchant" );
+                text = LogFilterUtil.maskWholeTag(text,    "TruncatedPan" );
+                text = LogFilterUtil.maskWholeTag(text,    "EncryptedPAN" );
+                text = LogFilterUtil.maskWholeTag(text,    "LocalModeResultData" );
+                text = LogFilterUtil.maskWholeTag(text,    "StoreBoxAuthToken" );
                 
-                messageDateTime = currentDayTime  + "  :  " + msg.Method + ": " + Misc.Indent(messageDateTime) ;
+                text = currentDayTime  + "  :  " + msg.Method + ": " + Misc.Indent(text) ;
 
                 try
                 {
                     // A message that finds no log directory is lost, but the writer goes on with the
                     // next one.
-                    if (!Misc.createDir(Path.GetDirectoryName(logfileNameDateTime)))
+                    if (!Misc.createDir(Path.GetDirectoryName(logfileName)))
                     {
                         System.Console.WriteLine("Failed to create log directory.");
                         continue;
@@ -246,11 +243,11 @@ namespace ValnoLio.Log
 
                 try
                 {
-                    File.AppendAllText(logfileNameDateTime, messageDateTime + "\r\n");
+                    File.AppendAllText(logfileName, text + "\r\n");
                 }
                 catch (Exception e)
                 {
-                    Console.WriteLine("Failed to write to file. " + logfileNameDateTime + "\n" + messageDateTime + "\n" + e.Message);
+                    Console.WriteLine("Failed to write to file. " + logfileName + "\n" + text + "\n" + e.Message);
                 }
             }
         }
@@ -259,9 +256,9 @@ namespace ValnoLio.Log
         public void Dispose()
         {
             Msg("Disposing");
-            bc.CompleteAdding();
+            messageQueue.CompleteAdding();
             _writeTask.Wait();
-            bc.Dispose();
+            messageQueue.Dispose();
         }
     }
 }

@@ -43,12 +43,12 @@ namespace ValnoLio.Log
 
                 // ComputerInfo comes from Microsoft.VisualBasic. Its memory figures are byte
                 // counts.
-                var ci = new Microsoft.VisualBasic.Devices.ComputerInfo();
+                var computerInfo = new Microsoft.VisualBasic.Devices.ComputerInfo();
 
-                strBuilder.AppendFormat("TotalPhysicalMemory := {0}{1}", ci.TotalPhysicalMemory, Environment.NewLine);
-                strBuilder.AppendFormat("TotalVirtualMemory := {0}{1}", ci.TotalVirtualMemory, Environment.NewLine);
-                strBuilder.AppendFormat("AvailablePhysicalMemory := {0}{1}", ci.AvailablePhysicalMemory, Environment.NewLine);
-                strBuilder.AppendFormat("AvailableVirtualMemory := {0}{1}", ci.AvailableVirtualMemory, Environment.NewLine);
+                strBuilder.AppendFormat("TotalPhysicalMemory := {0}{1}", computerInfo.TotalPhysicalMemory, Environment.NewLine);
+                strBuilder.AppendFormat("TotalVirtualMemory := {0}{1}", computerInfo.TotalVirtualMemory, Environment.NewLine);
+                strBuilder.AppendFormat("AvailablePhysicalMemory := {0}{1}", computerInfo.AvailablePhysicalMemory, Environment.NewLine);
+                strBuilder.AppendFormat("AvailableVirtualMemory := {0}{1}", computerInfo.AvailableVirtualMemory, Environment.NewLine);
             }
             catch (Exception ex)
             {
@@ -59,16 +59,16 @@ namespace ValnoLio.Log
         }
 
         /// <summary>
-        /// Writes "Name := value" for each property of the WMI class named by stringIn, once per
+        /// Writes "Name := value" for each property of the WMI class named by className, once per
         /// instance, with a blank line after each instance. A failure to open the class propagates
         /// to the caller. A failing property is written to the console and skipped, and the rest
         /// continue.
         /// </summary>
-        private static string DeviceInformation(string stringIn)
+        private static string DeviceInformation(string className)
         {
             StringBuilder strBuilder = new StringBuilder(String.Empty);
 
-            ManagementClass mc = new ManagementClass(stringIn);
+            ManagementClass mc = new ManagementClass(className);
             ManagementObjectCollection moc = mc.GetInstances();
             // Property names come from the class definition and are then looked up on each
             // instance.

@@ -205,8 +205,7 @@ namespace ValnoLio.Miscellaneous
             int minute = Convert.ToInt32(d.Substring(12, 2));
             int second = Convert.ToInt32(d.Substring(15, 2));
 
-            DateTime dt = new DateTime(year, month, day, hour, minute, second);
-            return dt;
+            return new DateTime(year, month, day, hour, minute, second);
         }
         //convert from DateTime (now) to a string with the format yy-mm-dd hh:mm:ss
         public static string DateTimeToString(DateTime d)

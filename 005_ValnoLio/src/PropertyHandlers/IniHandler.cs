@@ -29,7 +29,7 @@ namespace ValnoLio.PropertyHandlers
 
         public int GetIniFileEntryValueInt(string iniFileKey)
         {
-            return GetIntPropetyFromIniFile(iniFileKey);
+            return GetIntPropertyFromIniFile(iniFileKey);
         }
 
         /// <summary>
@@ -43,22 +43,22 @@ namespace ValnoLio.PropertyHandlers
 
             try
             {
-                using (TextReader tr = new StreamReader(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + _directoryDelimiter + "baxiagentserver.ini"))
+                using (TextReader reader = new StreamReader(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + _directoryDelimiter + "baxiagentserver.ini"))
                 {
-                    while (tr.Peek() > -1)
+                    while (reader.Peek() > -1)
                     {
-                        string strInfo = tr.ReadLine();
+                        string line = reader.ReadLine();
 
                         // Appending "=" stops a key from matching a longer key with the same
                         // prefix, e.g. "Port" does not match "PortNo=5".
-                        if (strInfo.StartsWith(iniFileKey + "="))
+                        if (line.StartsWith(iniFileKey + "="))
                         {
-                            iniFileEntryValue = strInfo.Substring(iniFileKey.Length + 1);
+                            iniFileEntryValue = line.Substring(iniFileKey.Length + 1);
                         }
                     }
 
 
-                    tr.Close();
+                    reader.Close();
                 }
             }
             catch (Exception e)
@@ -73,16 +73,16 @@ namespace ValnoLio.PropertyHandlers
         /// A non-empty current value takes precedence over the file. All leading and trailing
         /// double quotes are stripped from the file value.
         /// </summary>
-        private string GetStringPropetyFromIniFile(String currentPropertyValue, String iniFileKey)
+        private string GetStringPropertyFromIniFile(String currentPropertyValue, String iniFileKey)
         {
             string entryValue = "";
 
             if (currentPropertyValue == "")
             {
-                String iniFileEntyValueStr = GetIniFileEntryValueStr(iniFileKey);
-                if (!iniFileEntyValueStr.Equals(""))
+                String iniFileEntryValueStr = GetIniFileEntryValueStr(iniFileKey);
+                if (!iniFileEntryValueStr.Equals(""))
                 {
-                    string removeTrailing = iniFileEntyValueStr.TrimStart(new char[] { '"' });
+                    string removeTrailing = iniFileEntryValueStr.TrimStart(new char[] { '"' });
                     entryValue = removeTrailing.TrimEnd(new char[] { '"' });
                 }
             }
@@ -98,16 +98,16 @@ namespace ValnoLio.PropertyHandlers
         /// Returns -1 when the key is absent, empty or not a valid int, so this cannot be told
         /// apart from a stored -1.
         /// </summary>
-        private int GetIntPropetyFromIniFile(String iniFileKey)
+        private int GetIntPropertyFromIniFile(String iniFileKey)
         {
             int intPropertyValue = -1;
-            String iniFileEntyValueStr = GetIniFileEntryValueStr(iniFileKey);
+            String iniFileEntryValueStr = GetIniFileEntryValueStr(iniFileKey);
 
-            if (iniFileEntyValueStr != "")
+            if (iniFileEntryValueStr != "")
             {
                 try
                 {
-                    intPropertyValue = int.Parse(iniFileEntyValueStr);
+                    intPropertyValue = int.Parse(iniFileEntryValueStr);
                 }
                 catch (Exception e)
                 {

@@ -39,7 +39,7 @@ namespace ValnoLio.Xml
         {
             // Serialization uses the runtime type, so a derived object is written with its own
             // members and root name; a null obj throws on GetType.
-            XmlSerializer m_Serializer = new XmlSerializer(obj.GetType());
+            XmlSerializer serializer = new XmlSerializer(obj.GetType());
 
             string xml = string.Empty;
             using (StringWriter sw = new StringWriter())
@@ -48,7 +48,7 @@ namespace ValnoLio.Xml
                 // StringWriter, so the writer settings have no effect on the output.
                 using (XmlWriter writer = XmlWriter.Create(sw))
                 {
-                    m_Serializer.Serialize(sw, obj);
+                    serializer.Serialize(sw, obj);
                     // A StringWriter reports UTF-16, so the declaration in the result names utf-16
                     // whatever the templates use.
                     xml = sw.ToString();
@@ -115,10 +115,9 @@ namespace ValnoLio.Xml
         /// <returns></returns>
         public static string GetNodeValue(XmlDocument xml, string xpathNodeName)
         {
-            XmlNode node = null;
             // Only the first match is read; a missing node gives an empty string, the same as a
             // node with empty content.
-            node = xml.SelectSingleNode(xpathNodeName);
+            XmlNode node = xml.SelectSingleNode(xpathNodeName);
             if (node != null)
                 return node.InnerText;
             else
@@ -134,9 +133,8 @@ namespace ValnoLio.Xml
         /// <param name="value"></param>
         public static void SetNodeValue(XmlDocument xml, string xpathNodeName, String value)
         {
-            XmlNode node = null;
             // A path with no match changes nothing and reports nothing.
-            node = xml.SelectSingleNode(xpathNodeName);
+            XmlNode node = xml.SelectSingleNode(xpathNodeName);
             if (node != null)
                 node.InnerText = value;
         }
@@ -150,11 +148,10 @@ namespace ValnoLio.Xml
         /// <param name="value"></param>
         public static void SetNodeValue(XmlDocument xml, string xpathNodeName, String value, int matchNr)
         {
-            XmlNode node = null;
             XmlNodeList nodes = xml.SelectNodes(xpathNodeName);
             // matchNr counts from one, so 1 selects the first match; 0 or a number past the last
             // match gives a null node and leaves the document unchanged.
-            node = nodes[matchNr - 1];
+            XmlNode node = nodes[matchNr - 1];
             if (node != null)
                 node.InnerText = value;
         }
@@ -167,11 +164,9 @@ namespace ValnoLio.Xml
         /// <param name="value"></param>
         public static void SetNodeAttribute(XmlDocument xml, string xpathNodeName, String attributeName, String value)
         {
-            XmlNode node = null;
-            node = xml.SelectSingleNode(xpathNodeName);
+            XmlNode node = xml.SelectSingleNode(xpathNodeName);
             if (node != null)
             {
-                XmlAttributeCollection nAttr = node.Attributes;
                 // Only an existing attribute is changed; a missing attribute name is not added.
                 foreach (XmlAttribute attr in node.Attributes)
                     if (attr.Name.CompareTo(attributeName) == 0)
@@ -203,8 +198,7 @@ namespace ValnoLio.Xml
         public static XmlDocument AddNode(XmlDocument xml, string xpathParentNodeName, XmlNode newNode)
         {
             //assume that the first element matched by xpathParentNodeName is the parent
-            XmlNode node = null;
-            node = xml.SelectSingleNode(xpathParentNodeName);
+            XmlNode node = xml.SelectSingleNode(xpathParentNodeName);
             // The import is deep, so the node comes with its attributes, children and text.
             XmlNode newNodeImport = xml.ImportNode(newNode, true);
             // Throws when the parent path matches nothing, because node is then null.
@@ -219,8 +213,7 @@ namespace ValnoLio.Xml
         /// <param name="xpathNodeName"></param>
         public static void RemoveNode(XmlDocument xml, string xpathNodeName)
         {
-            XmlNode node = null;
-            node = xml.SelectSingleNode(xpathNodeName);
+            XmlNode node = xml.SelectSingleNode(xpathNodeName);
             // Throws when the path matches nothing; the document itself cannot be removed because
             // it has no parent.
             node.ParentNode.RemoveChild(node);

@@ -58,12 +58,12 @@ namespace ValnoLio.Xml
 				return "";
 			}
 			
-			XmlNode n = xml.SelectSingleNode(xpath);
+			XmlNode node = xml.SelectSingleNode(xpath);
 			// A path that matches nothing gives an empty string, as a null document does.
-			if (n == null)
+			if (node == null)
 				return "";
 			// Removes escaped NUL character references from the node's inner XML.
-			return n.InnerXml.Replace("&#x0;", "");
+			return node.InnerXml.Replace("&#x0;", "");
 		}
 
 
@@ -105,7 +105,6 @@ namespace ValnoLio.Xml
 				return null;
 			}
 
-			XmlDocument res = xml;
 			try 
 			{
 				node = xml.SelectSingleNode(xPath);
@@ -117,7 +116,7 @@ namespace ValnoLio.Xml
 				// An invalid path leaves the document unchanged.
 				if (e is XPathException || e is ArgumentException)
 				{
-					return res;
+					return xml;
 				}
 			}
 			return xml;
