@@ -32,10 +32,10 @@ namespace ValnoLio
                 // The version goes before every dot in the name, so "data.db" with version 3
                 // becomes "data_3.db". This is the same name that CreateFile and File.Move use
                 // below.
-                string fileNamebase = filename.Replace(".", "_" + version + ".");
+                string fileNameBase = filename.Replace(".", "_" + version + ".");
                 // Every other method reads this field, so CreateDataBase must run first. Failures
                 // are only logged, which leaves the field set even when versioning failed.
-                _connectionString = string.Format(CONNECTIONSTRING, fileNamebase);
+                _connectionString = string.Format(CONNECTIONSTRING, fileNameBase);
                 DatabaseVersioning(filename, version);
             }
             catch (Exception ex)
@@ -62,9 +62,9 @@ namespace ValnoLio
                     // The version is the text between the first underscore and the last dot:
                     // "data_3.db" gives 3. A non-numeric part makes int.Parse throw, and
                     // CreateDataBase logs it.
-                    int indx = dbFileName.IndexOf("_") + 1;
-                    int length = dbFileName.LastIndexOf(".") - indx;
-                    dbVersion = int.Parse(dbFileName.Substring(indx, length));
+                    int start = dbFileName.IndexOf("_") + 1;
+                    int length = dbFileName.LastIndexOf(".") - start;
+                    dbVersion = int.Parse(dbFileName.Substring(start, length));
                 }
 
                 //Database is empty and does not have any version.
@@ -78,9 +78,9 @@ namespace ValnoLio
                         connection.Open();
                         // RRN alone is the primary key, so a second insert with the same RRN fails
                         // even when EcrId or TerminalId differ.
-                        string copyComman1 = "CREATE TABLE OptionalData (RRN VARCHAR(20) PRIMARY KEY, EcrId VARCHAR(20), TerminalId VARCHAR(20), OptionalData VARCHAR(1024), TimeStamp Datetime)";
-                        using (SQLiteCommand copyCommand = new SQLiteCommand(copyComman1, connection))
-                            copyCommand.ExecuteNonQuery();
+                        string createTable = "CREATE TABLE OptionalData (RRN VARCHAR(20) PRIMARY KEY, EcrId VARCHAR(20), TerminalId VARCHAR(20), OptionalData VARCHAR(1024), TimeStamp Datetime)";
+                        using (SQLiteCommand command = new SQLiteCommand(createTable, connection))
+                            command.ExecuteNonQuery();
                         connection.Close();
                     }
                 }
@@ -126,8 +126,8 @@ namespace ValnoLio
                 using (SQLiteConnection connection = new SQLiteConnection(_connectionString))
                 {
                     connection.Open();
-                    string selectCommand = "DELETE FROM OptionalData WHERE RRN = @rrn AND ECRID = @ecrId AND TerminalID = @terminalId";
-                    using (SQLiteCommand cmd = new SQLiteCommand(selectCommand, connection))
+                    string deleteCommand = "DELETE FROM OptionalData WHERE RRN = @rrn AND ECRID = @ecrId AND TerminalID = @terminalId";
+                    using (SQLiteCommand cmd = new SQLiteCommand(deleteCommand, connection))
                     {
                         cmd.Parameters.AddWithValue("@rrn", RRN);
                         cmd.Parameters.AddWithValue("@ecrId", ecrId);
@@ -179,19 +179,19 @@ namespace ValnoLio
 
         private static void InsertIntoTable(string tableName, string fields, string values, params SQLiteParameter[] parameters)
         {
-            using (var myDb = new SQLiteConnection(_connectionString))
+            using (var connection = new SQLiteConnection(_connectionString))
             {
-                myDb.Open();
+                connection.Open();
                 // The table and field names are pasted into the SQL, so callers pass only fixed
                 // names. Values are bound as parameters.
-                string copyComman = string.Format("INSERT INTO {0} ({1}) values ({2})", tableName, fields, values);
-                using (SQLiteCommand copyCommand = new SQLiteCommand(copyComman, myDb))
+                string insertCommand = string.Format("INSERT INTO {0} ({1}) values ({2})", tableName, fields, values);
+                using (SQLiteCommand command = new SQLiteCommand(insertCommand, connection))
                 {
-                    copyCommand.Parameters.AddRange(parameters);
+                    command.Parameters.AddRange(parameters);
                     // A duplicate RRN throws here, and the error reaches the caller.
-                    copyCommand.ExecuteNonQuery();
+                    command.ExecuteNonQuery();
                 }
-                myDb.Close();
+                connection.Close();
             }
         }
     }
