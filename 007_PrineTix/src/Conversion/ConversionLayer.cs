@@ -148,10 +148,10 @@ namespace PrineTix.Conversion
         #region Private methods
 
         #region Downstream helpers
-        private void CheckMethodRejected(int i, string terminalId = "")
+        private void CheckMethodRejected(int result, string terminalId = "")
         {
-            Logger.Msg("Result: " + i + " = " + (i == 1 ? "Success" : "Fail"));
-            if (i != 1)
+            Logger.Msg("Result: " + result + " = " + (result == 1 ? "Success" : "Fail"));
+            if (result != 1)
             {            
                 string xpath = @"NetsResponse/MethodRejected/";
 
@@ -266,7 +266,7 @@ namespace PrineTix.Conversion
             CheckMethodRejected(result);
         }
 
-          private void HandleTransferCardData(XmlDocument xml)
+        private void HandleTransferCardData(XmlDocument xml)
         {
             string xpath = @"NetsRequest/Dfs13TransferCardData/";
 
@@ -280,7 +280,7 @@ namespace PrineTix.Conversion
             CheckMethodRejected(result);
         }
 
-                private void HandleBibTransaction(XmlDocument xml)
+        private void HandleBibTransaction(XmlDocument xml)
         {
             string xpath = @"NetsRequest/Dfs13BibTransaction/";
             
@@ -435,8 +435,8 @@ namespace PrineTix.Conversion
             string xpath = @"NetsRequest/SetBaxiProperties";
 
             bool bLogPrefix = false; 
-            XmlNodeList bussinesRuleList = XPathUtil.XmlXpathNodeGet(xml, xpath).ChildNodes;
-            foreach (XmlNode node in bussinesRuleList)
+            XmlNodeList propertyNodes = XPathUtil.XmlXpathNodeGet(xml, xpath).ChildNodes;
+            foreach (XmlNode node in propertyNodes)
             {
                 string name = node.Name;
                 string value = node.InnerText;
@@ -805,9 +805,7 @@ namespace PrineTix.Conversion
                 "  </Dfs13PrintText>\r\n" +
                 "</NetsResponse>");
 
-            string value = args.PrintText;            
-            value = Misc.SeparatorsToString(value);
-            XmlUtils.SetNodeValue(xml, xpath + @"Text", value);
+            XmlUtils.SetNodeValue(xml, xpath + @"Text", Misc.SeparatorsToString(args.PrintText));
 
 
             SendUpQueue(UpdateHeader(xml));
@@ -891,7 +889,7 @@ namespace PrineTix.Conversion
                     "</NetsResponse>"
             );
 
-            XmlUtils.SetNodeValue(xml, xpath + @"Data", Convert.ToString(args.JsonString.Replace('\0'.ToString(), "")));
+            XmlUtils.SetNodeValue(xml, xpath + @"Data", args.JsonString.Replace('\0'.ToString(), ""));
 
             SendUpQueue(UpdateHeader(xml));
         }
@@ -910,7 +908,7 @@ namespace PrineTix.Conversion
                     "</NetsResponse>"
             );
 
-            XmlUtils.SetNodeValue(xml, xpath + @"Data", Convert.ToString(args.BarcodeText.Replace('\0'.ToString(), "")));
+            XmlUtils.SetNodeValue(xml, xpath + @"Data", args.BarcodeText.Replace('\0'.ToString(), ""));
 
             SendUpQueue(UpdateHeader(xml));
         }
