@@ -23,9 +23,9 @@ namespace Tests
 
         public ConfigCtrlFixture()
         {
-            Assert.True(Ctrl.ConnectTobaxiAgentServer());
+            Assert.True(Ctrl.ConnectToBaxiAgentServer());
             Ctrl.OnGetListOfTerminalsFromXmlConfig += list => Lists.Add(list);
-            Ctrl.RequestListOFTerminalsFromXmlConfig();
+            Ctrl.RequestListOfTerminalsFromXmlConfig();
             Lists.TryTake(out FirstList, 5000);
         }
 
@@ -121,7 +121,7 @@ namespace Tests
         {
             BlockingCollection<string> statuses = new BlockingCollection<string>();
             ctrl.OnTestConnectionResponse += (id, state) => statuses.Add(id + " " + state);
-            ctrl.RequestListOFTerminalsFromXmlConfig();
+            ctrl.RequestListOfTerminalsFromXmlConfig();
             NextList();
 
             // A list longer than one read.
@@ -133,7 +133,7 @@ namespace Tests
             // answer to a test wait in the socket meanwhile, the answer in the read that ends the list.
             MultiterminalConfigCtrl.OnGetListOfTerminalsFromXmlConfigReceived slow = list => Thread.Sleep(500);
             ctrl.OnGetListOfTerminalsFromXmlConfig += slow;
-            ctrl.RequestListOFTerminalsFromXmlConfig();
+            ctrl.RequestListOfTerminalsFromXmlConfig();
             ctrl.EditTerminal("81000006", name, "1", "6800", "", "", "6", "TCP");
             ctrl.TestConnection("71558804");
             NextList();

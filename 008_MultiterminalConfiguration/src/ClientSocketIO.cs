@@ -80,7 +80,7 @@ namespace MultiterminalConfiguration
                     this.StopSendingEmptyMessage(null, null);
                 }
                 CloseConnection();
-                Console.WriteLine(@SocketError.ConnectionAborted.ToString() + Environment.NewLine);
+                Console.WriteLine(SocketError.ConnectionAborted.ToString() + Environment.NewLine);
             }
             return sendResult;
         }

@@ -53,7 +53,7 @@ namespace MultiterminalConfiguration
             // int.Parse throw FormatException.
             int baxiAgentServerPort = int.Parse(ConfigurationManager.AppSettings["BaxiAgentServerPort"] ?? "6000");
             _ctrl = new MultiterminalConfigCtrl(baxiAgentServerIpAddress, baxiAgentServerPort);
-            IsConnected = _ctrl.ConnectTobaxiAgentServer();
+            IsConnected = _ctrl.ConnectToBaxiAgentServer();
             // Keeps retrying until connected or the user declines. On No the form closes and the
             // grid setup below is skipped.
             while (!IsConnected)
@@ -61,7 +61,7 @@ namespace MultiterminalConfiguration
                 var dialog = MessageBox.Show(@"Could not connect to ValnoLio! Would you like to retry?", @"Error", MessageBoxButtons.YesNo);
                 if (dialog == DialogResult.Yes)
                 {
-                    IsConnected = _ctrl.ConnectTobaxiAgentServer();
+                    IsConnected = _ctrl.ConnectToBaxiAgentServer();
                 }
                 else
                 {
@@ -80,7 +80,7 @@ namespace MultiterminalConfiguration
 
             // The handler is attached before the request, so a quick answer finds it.
             _ctrl.OnGetListOfTerminalsFromXmlConfig += DisplayListOfTerminalsFromXmlConfig;
-            _ctrl.RequestListOFTerminalsFromXmlConfig();
+            _ctrl.RequestListOfTerminalsFromXmlConfig();
         }
 
         #region Private Methods
@@ -555,9 +555,9 @@ namespace MultiterminalConfiguration
             if (itemsToDisplay != "All")
                 filteredTerminalList = filteredTerminalList.Take(Int32.Parse(itemsToDisplay)).ToList();
 
-            SortableBindingList<Terminal> sortableColleciton = new SortableBindingList<Terminal>(filteredTerminalList);
-            sortableColleciton.SetSortingDirection(ListSortDirection.Ascending);
-            return sortableColleciton;
+            SortableBindingList<Terminal> sortableCollection = new SortableBindingList<Terminal>(filteredTerminalList);
+            sortableCollection.SetSortingDirection(ListSortDirection.Ascending);
+            return sortableCollection;
         }
 
         #endregion

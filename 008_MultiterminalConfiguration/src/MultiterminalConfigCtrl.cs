@@ -54,11 +54,11 @@ namespace MultiterminalConfiguration
 
         public MultiterminalConfigCtrl(string serverIp, int serverPort)
         {
-            _socket = (new ClientSocketIO(serverIp, serverPort));
+            _socket = new ClientSocketIO(serverIp, serverPort);
             
         }
 
-        public bool ConnectTobaxiAgentServer()
+        public bool ConnectToBaxiAgentServer()
         {
             _socket.Connect();           
             return _socket.IsConnected;
@@ -75,7 +75,7 @@ namespace MultiterminalConfiguration
         /// arrives later through OnGetListOfTerminalsFromXmlConfig, on the receive thread and not
         /// the caller's. The first call starts the one receive thread that reads the socket.
         /// </summary>
-        public List<Terminal> RequestListOFTerminalsFromXmlConfig()
+        public List<Terminal> RequestListOfTerminalsFromXmlConfig()
         {
             //send request
             XmlDocument inData = new XmlDocument();
@@ -93,7 +93,7 @@ namespace MultiterminalConfiguration
             XmlUtils.SetNodeValue(inData, "NetsRequest/MessageHeader/@ECRID", "MultiterminalConfig");
             XmlUtils.SetNodeValue(inData, "NetsRequest/MessageHeader/@TerminalID", "NA");
 
-            _socket.SendString(inData.InnerXml.ToString());
+            _socket.SendString(inData.InnerXml);
 
             // This is a background thread, so it does not keep the process alive after the form
             // closes. A second reader would split the frames between the two.
@@ -175,17 +175,17 @@ namespace MultiterminalConfiguration
 
                     while (countTotalBytes < len)
                     {
-                        var bytstemp = _socket.ReceiveMessage();
-                        if (bytstemp == null || (bytstemp.Length == 0 && !_socket.IsConnected))
+                        var chunk = _socket.ReceiveMessage();
+                        if (chunk == null || (chunk.Length == 0 && !_socket.IsConnected))
                             return;
-                        int toCopy = Math.Min(bytstemp.Length, len - countTotalBytes);
-                        partOfMsg.Write(bytstemp, 0, toCopy);
+                        int toCopy = Math.Min(chunk.Length, len - countTotalBytes);
+                        partOfMsg.Write(chunk, 0, toCopy);
                         countTotalBytes += toCopy;
                         // A read that also holds the start of the next frames: they are parsed
                         // from it once this frame is handled.
-                        if (toCopy < bytstemp.Length)
+                        if (toCopy < chunk.Length)
                         {
-                            rec = bytstemp;
+                            rec = chunk;
                             index = toCopy;
                         }
                     }
@@ -207,22 +207,22 @@ namespace MultiterminalConfiguration
                         {
                             // Only the first child of MultiterminalConfigResponse is examined.
                             // Child names not listed below are ignored.
-                            XmlNode noode = doc.GetElementsByTagName("MultiterminalConfigResponse")[0].ChildNodes[0];
+                            XmlNode node = doc.GetElementsByTagName("MultiterminalConfigResponse")[0].ChildNodes[0];
 
-                            switch (noode.Name)
+                            switch (node.Name)
                             {
                                 case "GetListOfTerminalsFromXmlConfig":
                                     _termList =
                                         XMLHandler.DeserializeTerminal(
-                                            noode.OuterXml.ToString());
+                                            node.OuterXml);
                                     if (OnGetListOfTerminalsFromXmlConfig != null)
                                         OnGetListOfTerminalsFromXmlConfig(_termList);
                                     break;
                                 // Relies on _termList having been set by an earlier list response.
                                 // The callback fires even when the id is not in the list.
                                 case "TestConnectionTerminal":
-                                    var terminalId = noode.Attributes["Id"].Value;
-                                    var terminalState = noode.Attributes["Status"].Value;
+                                    var terminalId = node.Attributes["Id"].Value;
+                                    var terminalState = node.Attributes["Status"].Value;
                                     var terminal = _termList.FirstOrDefault(x => x.Id == terminalId);
                                     if (terminal != null)
                                     {
@@ -232,12 +232,12 @@ namespace MultiterminalConfiguration
                                         // "False".
                                         if (terminalState.Equals("InBankMode"))
                                         {
-                                            _termList.First(x => x.Id == terminalId).IsTerminalInBankMode = Boolean.TrueString;
+                                            terminal.IsTerminalInBankMode = Boolean.TrueString;
                                         }
                                         else
                                         {
-                                            _termList.First(x => x.Id == terminalId).IsTerminalInBankMode = Boolean.FalseString;
-                                            _termList.First(x => x.Id == terminalId).IsTerminalConnected = terminalState.Equals("Connected")
+                                            terminal.IsTerminalInBankMode = Boolean.FalseString;
+                                            terminal.IsTerminalConnected = terminalState.Equals("Connected")
                                                 ? bool.TrueString
                                                 : bool.FalseString; 
                                         }
@@ -292,7 +292,7 @@ namespace MultiterminalConfiguration
             // that the agent accepted it.
             try
             {
-                _socket.SendString(inData.InnerXml.ToString());
+                _socket.SendString(inData.InnerXml);
             }
             catch 
             {
@@ -331,7 +331,7 @@ namespace MultiterminalConfiguration
 
             try
             {
-                _socket.SendString(inData.InnerXml.ToString());
+                _socket.SendString(inData.InnerXml);
             }
             catch 
             {
@@ -364,7 +364,7 @@ namespace MultiterminalConfiguration
             // A failure to send is swallowed, and the caller gets no sign of it.
             try
             {
-                _socket.SendString(inData.InnerXml.ToString());
+                _socket.SendString(inData.InnerXml);
             }
             catch 
             {
@@ -392,7 +392,7 @@ namespace MultiterminalConfiguration
             XmlUtils.SetNodeValue(inData, "NetsRequest/MessageHeader/@TerminalID", "NA");
             XmlUtils.SetNodeValue(inData, "NetsRequest/MultiterminalConfigRequest/TestConnectionTerminal/@Id", terminalId); 
 
-            _socket.SendString(inData.InnerXml.ToString());
+            _socket.SendString(inData.InnerXml);
         }
 
         /// <summary>
@@ -408,7 +408,7 @@ namespace MultiterminalConfiguration
 
             if (File.Exists(pathtoBaxiIni))
             {
-                //reder all text
+                //read all text
                 var textContent = File.ReadAllText(pathtoBaxiIni);
 
 
@@ -470,15 +470,15 @@ namespace MultiterminalConfiguration
 
         private List<string> CreatePropertiesList()
         {
-            var baxietemplist = new List<string>();
+            var properties = new List<string>();
 
-            baxietemplist.Add(BaxiIniProperty.SocketListener.ToString());
-            baxietemplist.Add(BaxiIniProperty.SocketListenerPort.ToString());
-            baxietemplist.Add(BaxiIniProperty.ComPort.ToString());
-            baxietemplist.Add(BaxiIniProperty.BaudRate.ToString());
-            baxietemplist.Add(BaxiIniProperty.DelegateCommunication.ToString());
+            properties.Add(BaxiIniProperty.SocketListener.ToString());
+            properties.Add(BaxiIniProperty.SocketListenerPort.ToString());
+            properties.Add(BaxiIniProperty.ComPort.ToString());
+            properties.Add(BaxiIniProperty.BaudRate.ToString());
+            properties.Add(BaxiIniProperty.DelegateCommunication.ToString());
 
-            return baxietemplist;
+            return properties;
         }
     }
 }
