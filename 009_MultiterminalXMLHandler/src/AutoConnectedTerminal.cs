@@ -42,15 +42,15 @@ namespace MultiterminalXMLHandler
 
         public bool SetTerminalId()
         {
-            byte[] _terminalArr;
+            byte[] terminalIdBytes;
             byte[] tag80Arr = new byte[ResponseFromTerminal.Len - 1];
 
             Array.Copy(this.ResponseFromTerminal.Buffer, 1, tag80Arr, 0, ResponseFromTerminal.Len - 1);
 
             //Find terminal id tag
-            if (BBS.BAXI.TLDParser.GetTLDTag(BBS.BAXI.TLDParser.TLD_TAG_TERMINAL_ID, tag80Arr, out _terminalArr))
+            if (BBS.BAXI.TLDParser.GetTLDTag(BBS.BAXI.TLDParser.TLD_TAG_TERMINAL_ID, tag80Arr, out terminalIdBytes))
             {
-                TerminalId = new string(BBS.BAXI.Conversions.ByteArr2CharArr(_terminalArr, _terminalArr.Length));
+                TerminalId = new string(BBS.BAXI.Conversions.ByteArr2CharArr(terminalIdBytes, terminalIdBytes.Length));
                 return true;
             }
 
@@ -212,7 +212,7 @@ namespace MultiterminalXMLHandler
         private void ProcessReceived(byte[] receivedBytes, int receivedLength)
         {
             // A body that an earlier read began goes on with the start of this read.
-            var MessageProcessStatus = ResponseFromTerminal.Len < ResponseFromTerminal.MessageLength ? "ReadBody" : "ReadHeader";
+            var messageProcessStatus = ResponseFromTerminal.Len < ResponseFromTerminal.MessageLength ? "ReadBody" : "ReadHeader";
             var bodyOffset = 0;
             bool loopProcessReceived = true;
 
@@ -221,7 +221,7 @@ namespace MultiterminalXMLHandler
                 while (loopProcessReceived)
                 {
 
-                    switch (MessageProcessStatus)
+                    switch (messageProcessStatus)
                     {
                         case "ReadHeader":
                             if (!ReadHeader(receivedBytes, receivedLength))
@@ -232,22 +232,22 @@ namespace MultiterminalXMLHandler
 
                             if (ResponseFromTerminal.MessageLength > 0)
                             {
-                                MessageProcessStatus = "ReadBody";
+                                messageProcessStatus = "ReadBody";
                                 bodyOffset = 2;
                             }
                             else
                             {
                                 //send empty response for messages without body
-                                var None_response = new byte[0];
+                                var emptyResponse = new byte[0];
 
                                 if (StartSendingToPos != null)
                                 {
-                                    StartSendingToPos(this, None_response);
+                                    StartSendingToPos(this, emptyResponse);
                                 }
 
                                 loopProcessReceived = false;
 
-                                MessageProcessStatus = "ReadHeader";
+                                messageProcessStatus = "ReadHeader";
                             }
                             break;
 
@@ -255,7 +255,7 @@ namespace MultiterminalXMLHandler
                             //if read header is true then read the body
                             if (ReadBody(receivedBytes, receivedLength, bodyOffset))
                             {
-                                MessageProcessStatus = "ReadHeader";
+                                messageProcessStatus = "ReadHeader";
                                 if (HandleMessageFromPos != null)
                                 {
                                     HandleMessageFromPos(this);
@@ -304,7 +304,7 @@ namespace MultiterminalXMLHandler
                 var byteChars = new char[decoder.GetCharCount(receivedBytes, 0, 1)];
                 decoder.GetChars(receivedBytes, 0, 1, byteChars, 0);
                 builder.Append(byteChars);
-                if ((builder.ToString()).IndexOf("<EOF>") != -1)
+                if (builder.ToString().IndexOf("<EOF>") != -1)
                 {
                     return false;
                 }
@@ -316,7 +316,7 @@ namespace MultiterminalXMLHandler
                 return false;
             }
 
-            messageLength = (ushort)(((ushort)receivedBytes[0]) << 8);
+            messageLength = (ushort)(receivedBytes[0] << 8);
             messageLength |= (ushort)(receivedBytes[1] & 0xFF);
 
 

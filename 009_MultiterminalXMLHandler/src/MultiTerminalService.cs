@@ -23,7 +23,7 @@ namespace MultiterminalXMLHandler
 
         #endregion Class Members
 
-        public static bool GetIsTerminalConncected(string terminalId)
+        public static bool GetIsTerminalConnected(string terminalId)
         {
             return BaxiTable[terminalId].IsTerminalConnected;
         }
@@ -85,9 +85,9 @@ namespace MultiterminalXMLHandler
             }
             else
             {
-                TerminalsList.Where(x => x.Id == terminalId).First().Name = name;
-                TerminalsList.Where(x => x.Id == terminalId).First().ConnectionType = conType;
-                TerminalsList.Where(x => x.Id == terminalId).First().PosId = posId;
+                terminal.Name = name;
+                terminal.ConnectionType = conType;
+                terminal.PosId = posId;
             }
         }
 
@@ -103,7 +103,7 @@ namespace MultiterminalXMLHandler
                 var terminalRow = TerminalsList.Where(x => x.Id == termId).FirstOrDefault();
                 if (terminalRow != null)
                 {
-                    TerminalsList.Where(x => x.Id == termId).First().IsTerminalInBankMode = isInBankMode.ToString();
+                    terminalRow.IsTerminalInBankMode = isInBankMode.ToString();
                 }
             }
         }
@@ -119,7 +119,7 @@ namespace MultiterminalXMLHandler
             var terminalRow = TerminalsList.Where(x => x.Id == termId).FirstOrDefault();
             if (terminalRow != null)
             {
-                TerminalsList.Where(x => x.Id == termId).First().IsTerminalConnected = isConnected.ToString();
+                terminalRow.IsTerminalConnected = isConnected.ToString();
             }
         }
         #endregion
@@ -151,13 +151,13 @@ namespace MultiterminalXMLHandler
             if (isAdded)
             {
                 Dictionary<string, string> param = CreateKeyValueProperties(socketListener, socketPort, comPort, baudRate);
-                string baxiTemplateDir = _pathtoBaxiIniFolder + "baxiTemplate.ini";
-                if (File.Exists(baxiTemplateDir))
+                string baxiTemplateFile = _pathtoBaxiIniFolder + "baxiTemplate.ini";
+                if (File.Exists(baxiTemplateFile))
                 {
                     try
                     {
                         string terminalIniFile = GetIniFilePath(terminalId + "_baxi.ini");
-                        File.Copy(baxiTemplateDir, terminalIniFile, true);
+                        File.Copy(baxiTemplateFile, terminalIniFile, true);
                         PutValuesInBaxiIniFile(terminalIniFile, param);
                     }
                     catch (Exception)
@@ -202,16 +202,16 @@ namespace MultiterminalXMLHandler
             bool isEdited = XMLHandler.EditTerminal(terminal);
 
             Dictionary<string, string> param = CreateKeyValueProperties(socketListener, socketPort, comPort, baudRate);
-            var ter = GetIniFilePath(terminalId + "_baxi.ini");
-            if (File.Exists(ter))
+            var iniFile = GetIniFilePath(terminalId + "_baxi.ini");
+            if (File.Exists(iniFile))
             {
                 try
                 {
-                    PutValuesInBaxiIniFile(ter, param);
+                    PutValuesInBaxiIniFile(iniFile, param);
                 }
                 catch (Exception ex)
                 {
-                    Logger.Msg("Could not write " + ter + ": " + ex.Message);
+                    Logger.Msg("Could not write " + iniFile + ": " + ex.Message);
                 }
             }
 
@@ -223,15 +223,15 @@ namespace MultiterminalXMLHandler
         public static bool RemoveTerminal(string terminalId)
         {
             bool result = false;
-            XmlDocument xDoc = new XmlDocument();
-            result = XMLHandler.RemoveTerminalFromXml(terminalId, out xDoc);
+            XmlDocument backupXml;
+            result = XMLHandler.RemoveTerminalFromXml(terminalId, out backupXml);
 
             if (result)
             {
                 result = CreateIniFileBackup(terminalId);
                 if (!result)
                 {
-                    XMLHandler.RestoreXml(xDoc);
+                    XMLHandler.RestoreXml(backupXml);
                     return false;
                 }
 
@@ -240,7 +240,7 @@ namespace MultiterminalXMLHandler
                 {
                     try
                     {
-                        //terminal removed from list and in baxi dictionry 
+                        //terminal removed from list and in baxi dictionary 
                         TerminalsList.Remove(term);
                         BaxiTable.Remove(term.Id);
 
@@ -270,7 +270,7 @@ namespace MultiterminalXMLHandler
             {
                 try
                 {
-                    //terminal removed from list and in baxi dictionry 
+                    //terminal removed from list and in baxi dictionary 
                     TerminalsList.Remove(term);
                     BaxiTable.Remove(term.Id);
 
@@ -289,7 +289,7 @@ namespace MultiterminalXMLHandler
         private static bool DeleteAutoConnectedIniFile(string terminalId, string ipAddress)
         {
             string iniFile = string.Empty;
-            if (terminalId == null) //if id is not resived yet
+            if (terminalId == null) //if id is not received yet
             {
                 iniFile = GetIniFilePath(ipAddress + "_baxi.ini");
                 try
@@ -426,13 +426,13 @@ namespace MultiterminalXMLHandler
 
             Dictionary<string, string> param = CreateKeyValuePropertiesForDelegateComm(delegateCom, socketPort);
 
-            string baxiTemplateDir = _pathtoBaxiIniFolder + "baxiTemplate.ini";
-            if (File.Exists(baxiTemplateDir))
+            string baxiTemplateFile = _pathtoBaxiIniFolder + "baxiTemplate.ini";
+            if (File.Exists(baxiTemplateFile))
             {
                 try
                 {
                     string terminalIniFile = GetIniFilePath(terminalIp + "_baxi.ini");
-                    File.Copy(baxiTemplateDir, terminalIniFile, true);
+                    File.Copy(baxiTemplateFile, terminalIniFile, true);
                     PutValuesInBaxiIniFile(terminalIniFile, param);
                 }
                 catch (Exception)

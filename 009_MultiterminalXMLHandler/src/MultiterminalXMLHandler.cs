@@ -76,13 +76,11 @@ namespace MultiterminalXMLHandler
 
         public static void CreateTerminalsConfigFile(List<Terminal> terminals)
         {
-            XmlSerializer serializer = FileSerializer;
-
             using (TextWriter writer = new StreamWriter(_pathtoXmlFile))
             {
                 // Only Id, Name, PosId and Connection are copied, so the bank-mode and connection
                 // flags always return to their "False" defaults in the file.
-                serializer.Serialize(
+                FileSerializer.Serialize(
                     writer,
                     terminals.Select(t =>
                     new Terminal()
@@ -98,8 +96,6 @@ namespace MultiterminalXMLHandler
 
         public static List<Terminal> DeserializeTerminal()
         {
-            XmlSerializer serializer = FileSerializer;
-
             List<Terminal> list = new List<Terminal>();
 
             try
@@ -108,7 +104,7 @@ namespace MultiterminalXMLHandler
                 {
                     using (StreamReader reader = new StreamReader(_pathtoXmlFile))
                     {
-                        list = ((Terminal[])serializer.Deserialize(reader)).ToList();
+                        list = ((Terminal[])FileSerializer.Deserialize(reader)).ToList();
                     }
                 }
             }
@@ -125,15 +121,13 @@ namespace MultiterminalXMLHandler
         {
             // The root name differs from the config file's "MultiBaxi", so this parses only text
             // produced by SerializeTerminalList, not the file itself.
-            XmlSerializer serializer = ListSerializer;
-
             List<Terminal> list = new List<Terminal>();
 
             try
             {
                 using (XmlReader reader = XmlReader.Create(new StringReader(xml)))
                 {
-                    list = ((Terminal[])serializer.Deserialize(reader)).ToList();
+                    list = ((Terminal[])ListSerializer.Deserialize(reader)).ToList();
                 }
             }
             catch (Exception ex)
@@ -147,15 +141,13 @@ namespace MultiterminalXMLHandler
 
         public static string SerializeTerminalList(List<Terminal> list)
         {
-            XmlSerializer serializer = ListWriter;
-
             StringBuilder sb = new StringBuilder();
 
             try
             {
                 using (XmlWriter writer = XmlWriter.Create(sb))
                 {
-                    serializer.Serialize(writer, list);
+                    ListWriter.Serialize(writer, list);
                 }
             }
             catch (Exception ex)
@@ -169,7 +161,7 @@ namespace MultiterminalXMLHandler
 
         public static bool AddNewTerminal(Terminal t)
         {
-            bool isExist = false;
+            bool isAdded = false;
             XmlDocument doc = new XmlDocument();
 
             if (File.Exists(_pathtoXmlFile))
@@ -193,11 +185,11 @@ namespace MultiterminalXMLHandler
                     doc.DocumentElement.AppendChild(newEntry);
                     doc.Save(_pathtoXmlFile);
 
-                    isExist = true;
+                    isAdded = true;
                 }
                 else
                 {
-                    isExist = false;
+                    isAdded = false;
                 }
 
             }
@@ -206,10 +198,10 @@ namespace MultiterminalXMLHandler
                 // With no file yet, the new terminal becomes the only entry in a freshly created
                 // file, and true is returned.
                 CreateTerminalsConfigFile(new List<Terminal>() { t });
-                isExist = true;
+                isAdded = true;
             }
 
-            return isExist;
+            return isAdded;
         }
 
         public static bool EditTerminal(Terminal t)
@@ -220,9 +212,9 @@ namespace MultiterminalXMLHandler
             {
                 doc.Load(_pathtoXmlFile);
 
-                XmlNodeList xmlnode = doc.SelectNodes("/MultiBaxi/Terminal");
+                XmlNodeList terminalNodes = doc.SelectNodes("/MultiBaxi/Terminal");
 
-                foreach (XmlNode node in xmlnode)
+                foreach (XmlNode node in terminalNodes)
                 {
                     // Matches only when "Id" is the first attribute, and then assumes Name, PosId
                     // and Connection follow at indexes 1 to 3, the order CreateTerminalsConfigFile
@@ -252,9 +244,9 @@ namespace MultiterminalXMLHandler
                 // The clone is taken before any removal so the caller can hand it to RestoreXml to
                 // undo this call.
                 bkxml = (XmlDocument)doc.Clone();
-                XmlNodeList xmlnode = doc.SelectNodes("/MultiBaxi/Terminal");
+                XmlNodeList terminalNodes = doc.SelectNodes("/MultiBaxi/Terminal");
 
-                foreach (XmlNode node in xmlnode)
+                foreach (XmlNode node in terminalNodes)
                 {
                     // Removes every Terminal with this Id, not only the first. The file is saved
                     // and true returned even when nothing matched.

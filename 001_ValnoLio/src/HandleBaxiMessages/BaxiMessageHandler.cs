@@ -138,7 +138,7 @@ namespace ValnoLio.HandleBaxiMessages
             {
                 string id = XmlUtils.GetNodeValue(request, XmlTemplate.XlsMultiterminalConfigTestConnectionTerminalRequest + "/@Id");
                 string status = MultiTerminalService.GetIsTerminalInBankMode(id) ? "InBankMode"
-                    : MultiTerminalService.BaxiTable.ContainsKey(id) && MultiTerminalService.GetIsTerminalConncected(id) ? "Connected" : "NotConnected";
+                    : MultiTerminalService.BaxiTable.ContainsKey(id) && MultiTerminalService.GetIsTerminalConnected(id) ? "Connected" : "NotConnected";
                 XmlDocument response = XmlUtils.XmlFromString(XmlTemplate.XmlMultiterminalTestConnectionTerminalResponse);
                 XmlUtils.SetNodeAttribute(response, XmlTemplate.XlsMultiterminalConfigTestConnectionTerminalResponse, "Id", id);
                 XmlUtils.SetNodeAttribute(response, XmlTemplate.XlsMultiterminalConfigTestConnectionTerminalResponse, "Status", status);
