@@ -50,9 +50,9 @@ namespace SocketAsyncServer
         {
             try
             {
-                Socket tempHandler = _listener.EndAccept(ar);
+                Socket handler = _listener.EndAccept(ar);
 
-                var client = new ConnectedClient(tempHandler);
+                var client = new ConnectedClient(handler);
                 ConnectedClients.TryAdd(client.RemoteEndPointStr, client);
 
                 Console.WriteLine("ECR socket connected from client: " + client.RemoteEndPointStr);

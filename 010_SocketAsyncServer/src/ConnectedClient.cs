@@ -76,7 +76,7 @@ namespace SocketAsyncServer
 
             //first 3 bytes 241 , Lite TCP prefix
             var msgLength = 0;
-            var prefixLenght = 0;
+            var prefixLength = 0;
             var offset = 0; // starting byte
 
             // A prefix that a read cut short is completed from the socket before it is read.
@@ -92,23 +92,23 @@ namespace SocketAsyncServer
 
             if (received[offset] == 241 && received[offset + 1] == 241 && received[offset + 2] == 241)
             {
-                msgLength = PrefixHandler.HandleLiteTCPPrefix(RemoteEndPointStr, received, ref prefixLenght);
+                msgLength = PrefixHandler.HandleLiteTCPPrefix(RemoteEndPointStr, received, ref prefixLength);
                 dataHolder.clientMessageType = (int)DataHolder.ClientMessageTypes.LiteTcp;
             }
             else
             {
-                msgLength = PrefixHandler.HandlePrefix(RemoteEndPointStr, received, ref prefixLenght);
+                msgLength = PrefixHandler.HandlePrefix(RemoteEndPointStr, received, ref prefixLength);
             }
 
             // A frame longer than MaxBufferSize is refused, and the client with it: the rest of
             // its stream cannot be framed.
-            if (msgLength < 0 || msgLength > int.MaxValue - prefixLenght || msgLength + prefixLenght > ValnoLio.PropertyHandlers.Setting.MaxBufferSize)
+            if (msgLength < 0 || msgLength > int.MaxValue - prefixLength || msgLength + prefixLength > ValnoLio.PropertyHandlers.Setting.MaxBufferSize)
             {
                 Log.Logger.Msg($"Invalid message length {msgLength} received from client: {RemoteEndPointStr}");
                 throw new SocketException((int)SocketError.MessageSize);
             }
 
-            var totalMessageLength = msgLength + prefixLenght;
+            var totalMessageLength = msgLength + prefixLength;
             byte[] msg;
 
             //receive additional message data until total message length, storing only bytes actually received
@@ -134,7 +134,7 @@ namespace SocketAsyncServer
 
             //copy message without prefix to output variable
             var message = new byte[msgLength];
-            Array.Copy(msg, prefixLenght, message, 0, msgLength);
+            Array.Copy(msg, prefixLength, message, 0, msgLength);
 
             ValnoLio.Log.Logger.Debug(
                 $"Message received from client: {RemoteEndPointStr}: \n" +

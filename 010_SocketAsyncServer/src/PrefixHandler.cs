@@ -9,7 +9,7 @@ namespace SocketAsyncServer
     {
         public static SocketListenerSettings Settings { get; set; }
 
-        public static int HandlePrefix(string clientIpAddress, byte[] receivedMsg, ref int prefixLenght)
+        public static int HandlePrefix(string clientIpAddress, byte[] receivedMsg, ref int prefixLength)
         {
             if (ValnoLio.PropertyHandlers.Setting.watchProgramFlow == 1)
                 Console.WriteLine("PrefixHandler, create prefix array. \n");
@@ -32,20 +32,20 @@ namespace SocketAsyncServer
 
             Log.Logger.Debug(strPrefix.ToString());
 
-            prefixLenght = Settings.ReceivePrefixLength;
+            prefixLength = Settings.ReceivePrefixLength;
             return msgLength;
         }
 
-        public static int HandleLiteTCPPrefix(string clientIpAddress, byte[] receivedMsg, ref int prefixLenght)
+        public static int HandleLiteTCPPrefix(string clientIpAddress, byte[] receivedMsg, ref int prefixLength)
         {
             try
             {
-                var prefixLength = 24;
+                var liteTcpPrefixLength = 24;
                 if (ValnoLio.PropertyHandlers.Setting.watchProgramFlow == 1)
                     Console.WriteLine("HandleLiteTCPPrefix, create prefix array. \n");
                 Log.Logger.Debug("HandleLiteTCPPrefix, create prefix array ");
 
-                var prefix = new byte[prefixLength];
+                var prefix = new byte[liteTcpPrefixLength];
 
                 if (ValnoLio.PropertyHandlers.Setting.watchProgramFlow == 1)
                     Console.WriteLine("HandleLiteTCPPrefix, enough for prefix. \n");
@@ -54,34 +54,30 @@ namespace SocketAsyncServer
 
 
 
-                Array.Copy(receivedMsg, prefix, prefixLength);
+                Array.Copy(receivedMsg, prefix, liteTcpPrefixLength);
                 if (BitConverter.IsLittleEndian)
                     Array.Reverse(prefix);
 
-                var xData1 = BitConverter.ToInt32(prefix, 0);
-                BitConverter.ToInt32(prefix, 4);
-                BitConverter.ToInt32(prefix, 8);
-                BitConverter.ToInt32(prefix, 12);
-                BitConverter.ToInt32(prefix, 16);
+                var msgLength = BitConverter.ToInt32(prefix, 0);
 
                 var strPrefix = new StringBuilder(prefix.Length);
 
 
 
-                strPrefix.Append($"{prefixLength} bytes in LITETcp prefix:");
+                strPrefix.Append($"{liteTcpPrefixLength} bytes in LITETcp prefix:");
                 foreach (var bt in prefix)
                     strPrefix.Append(" " + bt);
 
-                strPrefix.Append($" from client: {clientIpAddress}. Message length: {xData1}");
+                strPrefix.Append($" from client: {clientIpAddress}. Message length: {msgLength}");
 
                 if (ValnoLio.PropertyHandlers.Setting.watchProgramFlow == 1)
                     Console.WriteLine(strPrefix.ToString());
 
                 Log.Logger.Debug(strPrefix.ToString());
 
-                prefixLenght = prefixLength;
+                prefixLength = liteTcpPrefixLength;
 
-                return xData1;
+                return msgLength;
             }
             catch (Exception e) {
                 ValnoLio.Log.Logger.Msg("HandleLiteTCPPrefix failed:" + e.ToString());

@@ -20,8 +20,6 @@ namespace SocketAsyncServer
 
         public void Start()
         {
-            var localEndPoint = new IPEndPoint(IPAddress.Any, ValnoLio.PropertyHandlers.Setting.AgentServerPort);
-
             PrefixHandler.Settings = Settings;
             AsyncSocketListener.Instance.Settings = Settings;
             AsyncSocketListener.Instance.StartListening();
@@ -31,14 +29,14 @@ namespace SocketAsyncServer
             if (data.connectedClient != null)
             {
                 var length = data.dataMessageSend.Length;
-                var bf = BitConverter.GetBytes(length);
+                var lengthPrefix = BitConverter.GetBytes(length);
 
                 var buffer = new byte[Settings.SendPrefixLength + length];
 
                 if (BitConverter.IsLittleEndian)
-                    Array.Reverse(bf);
+                    Array.Reverse(lengthPrefix);
 
-                Buffer.BlockCopy(bf, 0, buffer, 0, Settings.SendPrefixLength);
+                Buffer.BlockCopy(lengthPrefix, 0, buffer, 0, Settings.SendPrefixLength);
                 Buffer.BlockCopy(data.dataMessageSend, 0, buffer, Settings.SendPrefixLength, length);
 
                 AsyncSocketListener.Instance.StartSending(data.connectedClient.Socket, buffer);

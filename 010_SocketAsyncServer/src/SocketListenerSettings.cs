@@ -6,13 +6,13 @@ namespace SocketAsyncServer
     public class SocketListenerSettings
     {
         public SocketListenerSettings(int backlog, int receivePrefixLength, int receiveBufferSize, int sendPrefixLength
-            ,IPEndPoint theLocalEndPoint)
+            ,IPEndPoint localEndPoint)
         {
             this.backlog = backlog;
             this.receivePrefixLength = receivePrefixLength;
             this.receiveBufferSize = receiveBufferSize;
             this.sendPrefixLength = sendPrefixLength;
-            this.localEndPoint = theLocalEndPoint;
+            this.localEndPoint = localEndPoint;
         }
         private int backlog;
         public int Backlog => this.backlog;
