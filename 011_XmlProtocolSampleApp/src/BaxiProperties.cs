@@ -25,16 +25,16 @@ namespace XmlProtocolSampleApp
 
         private void SetPropertiesOnWindow()
         {
-            Control[] values;
+            Control[] controls;
 
             foreach (KeyValuePair<string, string> kv in this.Properties)
             {
                 // Searches nested controls too, since the boxes sit inside group boxes; keys
                 // without a matching "txt" + key box are skipped.
-                values = this.Controls.Find($"txt{kv.Key}", true);
-                if (values != null && values.Count()>0) 
+                controls = this.Controls.Find($"txt{kv.Key}", true);
+                if (controls != null && controls.Count()>0) 
                 {
-                    values[0].Text = kv.Value;
+                    controls[0].Text = kv.Value;
                 }
             }
         }
@@ -47,13 +47,13 @@ namespace XmlProtocolSampleApp
         private void btnSave_Click(object sender, EventArgs e)
         {
             Dictionary<string, string> changes = new Dictionary<string, string>();
-            Control[] values;
+            Control[] controls;
             foreach (KeyValuePair<string, string> kv in this.Properties)
             {
-                values = this.Controls.Find($"txt{kv.Key}", true);
-                if (values != null && values.Count() > 0 && values[0].Text != kv.Value)
+                controls = this.Controls.Find($"txt{kv.Key}", true);
+                if (controls != null && controls.Count() > 0 && controls[0].Text != kv.Value)
                 {
-                    changes.Add(kv.Key, values[0].Text);
+                    changes.Add(kv.Key, controls[0].Text);
                 }
             }
             // The controller is not called when nothing changed; the dialog closes either way.

@@ -28,7 +28,7 @@ namespace XmlProtocolSampleApp
             this.NotifyFilter = NotifyFilters.LastWrite;
             /* Only watch text files */
             this.Filter = "*.txt";
-            this.xmlProtocolController.OnPrintTextReceived += new XmlProtocolController.PrintTextInfoReceivedevent(this.PrinterOutput);
+            this.xmlProtocolController.OnPrintTextReceived += new XmlProtocolController.PrintTextInfoReceivedEvent(this.PrinterOutput);
             this.xmlProtocolController.OnLocalModeReceived += new XmlProtocolController.LocalModeInfoReceivedEvent(this.ResponseCodeOutput);
             this.xmlProtocolController.OnDisplayTextReceived += new XmlProtocolController.DisplayTextInfoReceivedEvent(this.DisplayTextOutput);
         }

@@ -163,19 +163,19 @@ namespace XmlProtocolSampleApp
 		/// </summary>
 		private void parseTextBoxTLDField()
 		{
-			string str = textBoxTLDField.Text;
-			string @string = Encoding.UTF8.GetString(US);
-			string string2 = Encoding.UTF8.GetString(RS);
+			string text = textBoxTLDField.Text;
+			string unitSeparator = Encoding.UTF8.GetString(US);
+			string recordSeparator = Encoding.UTF8.GetString(RS);
 			// Only " US" with a leading space is matched, so data such as "USD" stays text. A data
 			// value that itself contains " US" or " RS" is turned into a separator as well.
-			str = str.Replace(" US", @string);
-			str = str.Replace(" RS", string2);
+			text = text.Replace(" US", unitSeparator);
+			text = text.Replace(" RS", recordSeparator);
 			// This must run after both separator replacements, because stripping spaces first
 			// would leave "US" and "RS" as literal letters. It also removes any space inside data
 			// values.
-			str = str.Replace(" ", "");
+			text = text.Replace(" ", "");
 			// An empty field yields an empty array, not null.
-			_currentTldField = Encoding.UTF8.GetBytes(str);
+			_currentTldField = Encoding.UTF8.GetBytes(text);
 		}
 
 		/// <summary>

@@ -76,25 +76,25 @@ namespace XmlProtocolSampleApp
             int.TryParse(_agentPort, out _agentPortInt);
 
             InitializeComponent();
-            var admin_type = new List<KeyValuePair<string, string>>();
-            admin_type.Add(new KeyValuePair<string, string>("Select Admin Type", ""));
-            admin_type.Add(new KeyValuePair<string, string>("30 Reconciliation", "3130"));
-            admin_type.Add(new KeyValuePair<string, string>("31 KLAR", "3131"));
-            admin_type.Add(new KeyValuePair<string, string>("32 AVBRYT", "3132"));
-            admin_type.Add(new KeyValuePair<string, string>("33 FEIL", "3133"));
-            admin_type.Add(new KeyValuePair<string, string>("34 ANNULER", "3134"));
-            admin_type.Add(new KeyValuePair<string, string>("35 Balance", "3135"));
-            admin_type.Add(new KeyValuePair<string, string>("36 X-reports", "3136"));
-            admin_type.Add(new KeyValuePair<string, string>("37 Z-report", "3137"));
-            admin_type.Add(new KeyValuePair<string, string>("38 Send Offline", "3138"));
-            admin_type.Add(new KeyValuePair<string, string>("39 Turnover Report", "3139"));
-            admin_type.Add(new KeyValuePair<string, string>("40 Print EOT", "313A"));
-            admin_type.Add(new KeyValuePair<string, string>("41 Test Comms.", "3135"));
-            admin_type.Add(new KeyValuePair<string, string>("42 Finished", "313B"));
-            admin_type.Add(new KeyValuePair<string, string>("43 Last Financial Receipt", "313C"));
-            admin_type.Add(new KeyValuePair<string, string>("44 Last Financial Result", "313D"));
-            admin_type.Add(new KeyValuePair<string, string>("45 Software Download", "313E"));
-            admin_type.Add(new KeyValuePair<string, string>("46 Dataset Download", "313F"));
+            var adminTypes = new List<KeyValuePair<string, string>>();
+            adminTypes.Add(new KeyValuePair<string, string>("Select Admin Type", ""));
+            adminTypes.Add(new KeyValuePair<string, string>("30 Reconciliation", "3130"));
+            adminTypes.Add(new KeyValuePair<string, string>("31 KLAR", "3131"));
+            adminTypes.Add(new KeyValuePair<string, string>("32 AVBRYT", "3132"));
+            adminTypes.Add(new KeyValuePair<string, string>("33 FEIL", "3133"));
+            adminTypes.Add(new KeyValuePair<string, string>("34 ANNULER", "3134"));
+            adminTypes.Add(new KeyValuePair<string, string>("35 Balance", "3135"));
+            adminTypes.Add(new KeyValuePair<string, string>("36 X-reports", "3136"));
+            adminTypes.Add(new KeyValuePair<string, string>("37 Z-report", "3137"));
+            adminTypes.Add(new KeyValuePair<string, string>("38 Send Offline", "3138"));
+            adminTypes.Add(new KeyValuePair<string, string>("39 Turnover Report", "3139"));
+            adminTypes.Add(new KeyValuePair<string, string>("40 Print EOT", "313A"));
+            adminTypes.Add(new KeyValuePair<string, string>("41 Test Comms.", "3135"));
+            adminTypes.Add(new KeyValuePair<string, string>("42 Finished", "313B"));
+            adminTypes.Add(new KeyValuePair<string, string>("43 Last Financial Receipt", "313C"));
+            adminTypes.Add(new KeyValuePair<string, string>("44 Last Financial Result", "313D"));
+            adminTypes.Add(new KeyValuePair<string, string>("45 Software Download", "313E"));
+            adminTypes.Add(new KeyValuePair<string, string>("46 Dataset Download", "313F"));
 
             /* Load the Admin Type */
             comboBoxType2.DataSource = null;
@@ -104,7 +104,7 @@ namespace XmlProtocolSampleApp
 
             // Each item is a KeyValuePair, and btnAdminType_Click casts SelectedItem back to that
             // type. Index 0 is the placeholder with an empty value.
-            comboBoxType2.DataSource = admin_type.ToList();
+            comboBoxType2.DataSource = adminTypes.ToList();
 
             comboBoxType2.Text = "Select Admin Type";
             // Key is shown in the list. Value is the hex text later parsed by GetAdmCode.
@@ -316,7 +316,7 @@ namespace XmlProtocolSampleApp
         private void ActivateOperatorConfirmationDialog(int messageType, string infoText)
         {
             // Passed to ConfirmationDialog as is. Its unit is set by that class.
-            int CONFIRMATION_TIMEOUT = 10;
+            const int CONFIRMATION_TIMEOUT = 10;
             ConfirmationDialog dialog = new ConfirmationDialog(messageType, infoText, CONFIRMATION_TIMEOUT);
             dialog.AddButtonClickListener(new EventHandler(OperatorConfirmationDialogButton_Click));
             // Only the most recent prompt is tracked. A new prompt replaces the reference to an
@@ -436,18 +436,18 @@ namespace XmlProtocolSampleApp
         {
             // The total is recomputed from _products in cents, not parsed from the text. Example:
             // two Apples and one Juice give 100*2 + 55 = 255.
-            int _totalcost = 0;
+            int totalCost = 0;
             foreach (Tuple<string, int, int> t in this._products)
             {
-                _totalcost += t.Item2 * t.Item3;
+                totalCost += t.Item2 * t.Item3;
             }
 
             // A zero total leaves the field empty. The payment button's empty check then rejects
             // non-cashback payments.
-            if (_totalcost == 0)
+            if (totalCost == 0)
                 txtTotalAmount.Text = "";
             else
-                txtTotalAmount.Text = _totalcost.ToString();
+                txtTotalAmount.Text = totalCost.ToString();
         }
 
         /// <summary>
@@ -462,11 +462,11 @@ namespace XmlProtocolSampleApp
             Tuple<string, int, int> product = _products.FirstOrDefault(x => x.Item1 == name);
             if (product != null)
             {
-                int x = product.Item3 + 1;
+                int quantity = product.Item3 + 1;
                 // Remove and Add move the updated product to the end of the list, so the display
                 // order follows the latest addition.
                 _products.Remove(product);
-                product = new Tuple<string, int, int>(name, price, x);
+                product = new Tuple<string, int, int>(name, price, quantity);
                 _products.Add(product);
             }
             else
@@ -514,7 +514,7 @@ namespace XmlProtocolSampleApp
             return textBoxOptionalData.Text;
         }
 
-        /* Hanlder for 16 card payment types */
+        /* Handler for 16 card payment types */
         private void btnCardPayment_Click(object sender, EventArgs e)
         {
             // The literal must match the cashback item text in the designer list exactly, or
@@ -525,11 +525,10 @@ namespace XmlProtocolSampleApp
                 {
                     ClearRichTextBoxes();
                     Type1 = GetType1Code();
-                    // Despite the variable name, this carries the payment type code as decimal
-                    // text. Example: "30 Purchase" is sent as "48".
-                    string cashback_amount = Type1.ToString();
+                    // The payment type code as decimal text. Example: "30 Purchase" is sent as "48".
+                    string transactionType = Type1.ToString();
                     string json = GetOptionalData();
-                    _ctrl.CardPayment(txtTotalAmount.Text, cashback_amount, textCashBackAmount.Text, json);
+                    _ctrl.CardPayment(txtTotalAmount.Text, transactionType, textCashBackAmount.Text, json);
                 }
                 else
                     MessageBox.Show("Please select at least one product!");
@@ -541,9 +540,9 @@ namespace XmlProtocolSampleApp
                 {
                     ClearRichTextBoxes();
                     Type1 = GetType1Code();
-                    string cashback_amount = Type1.ToString();
+                    string transactionType = Type1.ToString();
                     string json = GetOptionalData();
-                    _ctrl.CashBack(txtTotalAmount.Text, cashback_amount, textCashBackAmount.Text, json);
+                    _ctrl.CashBack(txtTotalAmount.Text, transactionType, textCashBackAmount.Text, json);
                 }
                 else
                     MessageBox.Show("Please enter cashback amount!");
@@ -627,7 +626,7 @@ namespace XmlProtocolSampleApp
 
         #endregion
         #region terminal function
-        /* Handler for button clocse connection */
+        /* Handler for button close connection */
         private void buttonClose_Click(object sender, EventArgs e)
         {
             ClearRichTextBoxes();
@@ -657,7 +656,7 @@ namespace XmlProtocolSampleApp
             TerminalConnectionConfiguration connectionConfig =
                             new TerminalConnectionConfiguration();
             connectionConfig.AgentIP = _agentIP;
-            connectionConfig.AgentPort = (_agentPortInt);
+            connectionConfig.AgentPort = _agentPortInt;
             // The comparison is case-sensitive. A missing key or any other value selects the
             // agent.
             connectionConfig.ConnectionType =
@@ -680,7 +679,7 @@ namespace XmlProtocolSampleApp
             _ctrl.OnErrorReceived += new XmlProtocolController.DisplayTextInfoReceivedEvent(ShowInfoInDisplayTextArea);
 
 
-            _ctrl.OnPrintTextReceived += new XmlProtocolController.PrintTextInfoReceivedevent(ShowInfoInPrintTextArea);
+            _ctrl.OnPrintTextReceived += new XmlProtocolController.PrintTextInfoReceivedEvent(ShowInfoInPrintTextArea);
 
 
             _ctrl.OnLocalModeReceived += new XmlProtocolController.LocalModeInfoReceivedEvent(ShowInfoInLocalModeArea);

@@ -17,7 +17,7 @@ namespace XmlProtocolSampleApp
     public class XmlProtocolController
     {
         public delegate void DisplayTextInfoReceivedEvent(string info, bool append);
-        public delegate void PrintTextInfoReceivedevent(string info, bool append);
+        public delegate void PrintTextInfoReceivedEvent(string info, bool append);
         public delegate void LocalModeInfoReceivedEvent(string info, bool append);
         public delegate void LastFinancialResultInfoReceivedEvent(string info, bool append);
         public delegate void StdRspReceived(string respCode);
@@ -27,7 +27,7 @@ namespace XmlProtocolSampleApp
         public event DisplayTextInfoReceivedEvent OnDisplayTextReceived;
         public event DisplayTextInfoReceivedEvent OnMethodRejectedReceived;
         public event DisplayTextInfoReceivedEvent OnErrorReceived;
-        public event PrintTextInfoReceivedevent OnPrintTextReceived;
+        public event PrintTextInfoReceivedEvent OnPrintTextReceived;
         public event LocalModeInfoReceivedEvent OnLocalModeReceived;
         public event LastFinancialResultInfoReceivedEvent OnLastFinancialResult;
         public event LocalModeInfoReceivedEvent OnTerminalReadyReceived;
