@@ -43,12 +43,12 @@ namespace MultiterminalXMLHandler
         public bool SetTerminalId()
         {
             byte[] terminalIdBytes;
-            byte[] tag80Arr = new byte[ResponseFromTerminal.Len - 1];
+            byte[] tldField = new byte[ResponseFromTerminal.Len - 1];
 
-            Array.Copy(this.ResponseFromTerminal.Buffer, 1, tag80Arr, 0, ResponseFromTerminal.Len - 1);
+            Array.Copy(this.ResponseFromTerminal.Buffer, 1, tldField, 0, ResponseFromTerminal.Len - 1);
 
             //Find terminal id tag
-            if (BBS.BAXI.TLDParser.GetTLDTag(BBS.BAXI.TLDParser.TLD_TAG_TERMINAL_ID, tag80Arr, out terminalIdBytes))
+            if (BBS.BAXI.TLDParser.GetTLDTag(BBS.BAXI.TLDParser.TLD_TAG_TERMINAL_ID, tldField, out terminalIdBytes))
             {
                 TerminalId = new string(BBS.BAXI.Conversions.ByteArr2CharArr(terminalIdBytes, terminalIdBytes.Length));
                 return true;

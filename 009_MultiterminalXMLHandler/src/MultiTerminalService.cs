@@ -41,10 +41,10 @@ namespace MultiterminalXMLHandler
             {
                 BaxiTable = new Dictionary<string, PrineTix.MessageConverter>();
             }
-            foreach (Terminal aterm in TerminalsList)
+            foreach (Terminal terminal in TerminalsList)
             {
-                PrineTix.MessageConverter msgconv = new PrineTix.MessageConverter();
-                BaxiTable.Add(aterm.Id, msgconv);
+                PrineTix.MessageConverter converter = new PrineTix.MessageConverter();
+                BaxiTable.Add(terminal.Id, converter);
             }
         }
 
@@ -80,8 +80,8 @@ namespace MultiterminalXMLHandler
 
                 TerminalsList.Add(updatedTerminal);
 
-                PrineTix.MessageConverter msgconv = new PrineTix.MessageConverter();
-                BaxiTable.Add(terminalId, msgconv);
+                PrineTix.MessageConverter converter = new PrineTix.MessageConverter();
+                BaxiTable.Add(terminalId, converter);
             }
             else
             {

@@ -234,7 +234,7 @@ namespace MultiterminalXMLHandler
             return isEdited;
         }
 
-        public static bool RemoveTerminalFromXml(string terminalId, out XmlDocument bkxml)
+        public static bool RemoveTerminalFromXml(string terminalId, out XmlDocument backupXml)
         {
             bool isRemoved = false;
             XmlDocument doc = new XmlDocument();
@@ -243,7 +243,7 @@ namespace MultiterminalXMLHandler
                 doc.Load(_pathtoXmlFile);
                 // The clone is taken before any removal so the caller can hand it to RestoreXml to
                 // undo this call.
-                bkxml = (XmlDocument)doc.Clone();
+                backupXml = (XmlDocument)doc.Clone();
                 XmlNodeList terminalNodes = doc.SelectNodes("/MultiBaxi/Terminal");
 
                 foreach (XmlNode node in terminalNodes)
@@ -260,11 +260,11 @@ namespace MultiterminalXMLHandler
                 return true;
             }
 
-            bkxml = null;
+            backupXml = null;
             return isRemoved;
         }
 
-        public static void RestoreXml(XmlDocument bkXml)
+        public static void RestoreXml(XmlDocument backupXml)
         {
             if (File.Exists(_pathtoXmlFile))
             {
@@ -273,12 +273,12 @@ namespace MultiterminalXMLHandler
                 doc.Load(_pathtoXmlFile);
                 // The loaded file content is discarded; the backup document is what gets written
                 // back.
-                doc = bkXml;
+                doc = backupXml;
                 doc.Save(_pathtoXmlFile);
             }
             else
             {
-                bkXml.Save(_pathtoXmlFile);
+                backupXml.Save(_pathtoXmlFile);
             }          
         }
     }
