@@ -82,8 +82,8 @@ namespace ValnoLio.PropertyHandlers
                 String iniFileEntryValueStr = GetIniFileEntryValueStr(iniFileKey);
                 if (!iniFileEntryValueStr.Equals(""))
                 {
-                    string removeTrailing = iniFileEntryValueStr.TrimStart(new char[] { '"' });
-                    entryValue = removeTrailing.TrimEnd(new char[] { '"' });
+                    string withoutLeadingQuotes = iniFileEntryValueStr.TrimStart(new char[] { '"' });
+                    entryValue = withoutLeadingQuotes.TrimEnd(new char[] { '"' });
                 }
             }
             else
